@@ -1,0 +1,7 @@
+using System;
+
+public class CellTouchArgs : EventArgs
+{
+    public int index;
+    public eCellTouchType type;
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using DG.Tweening;
+using UnityEngine.UI;
+
+public class CellGetCard : MonoBehaviour {
+  public Button getCard_bt;
+  public Text cardNum_text;
+  public int cardNum;
+  public int newNum;
+  // Use this for initialization
+  void Start() {
+    //注册事件
+    cardNum = Game.player.ownCardList.Count;
+    cardNum_text.text = cardNum + "";
+    newNum = 0;
+    Game.msgMgr.AddListener(MsgEvent.card_left_to_middle, CardLeftToMiddle);
+    Game.msgMgr.AddListener(MsgEvent.card_right_to_left, CardRightToLeft);
+    Game.msgMgr.AddListener(MsgEvent.card_to_left, CardToLeft);
+    Game.msgMgr.AddListener(MsgEvent.card_text_red, SetTextRed);
+    Game.msgMgr.AddListener(MsgEvent.card_text_green, SetTextGreen);
+  }
+
+  void OnDestroy() {
+    Game.msgMgr.RemoveListener(MsgEvent.card_left_to_middle, CardLeftToMiddle);
+    Game.msgMgr.RemoveListener(MsgEvent.card_right_to_left, CardRightToLeft);
+    Game.msgMgr.RemoveListener(MsgEvent.card_to_left, CardToLeft);
+    Game.msgMgr.RemoveListener(MsgEvent.card_text_red, SetTextRed);
+    Game.msgMgr.RemoveListener(MsgEvent.card_text_green, SetTextGreen);
+  }
+
+  //设置文字的颜色
+  public void SetTextRed(System.EventArgs theArgs) {
+    cardNum_text.color = Color.red;
+  }
+
+  //设置文字的颜色
+  public void SetTextGreen(System.EventArgs theArgs) {
+    cardNum_text.color = Color.green;
+  }
+
+  //中间的牌打出去了
+  public void CardLeftToMiddle(System.EventArgs theArgs) {
+    cardNum--;
+    cardNum_text.text = cardNum + "";
+    Tools.ObjSetScale(cardNum_text.gameObject, 1);
+    Sequence mySeq1 = DOTween.Sequence();
+    Tweener BIG1 = cardNum_text.transform.DOScale(1.2f, 0.1f);
+    Tweener SMALL1 = cardNum_text.transform.DOScale(1f, 0.1f);
+    mySeq1.Append(BIG1);
+    mySeq1.Append(SMALL1);
+    if (cardNum < 0) {
+      cardNum = newNum - 1;
+      cardNum_text.text = cardNum + "";
+      Tools.ObjSetScale(gameObject, 1);
+      Sequence mySeq2 = DOTween.Sequence();
+      Tweener BIG2 = gameObject.transform.DOScale(1.2f, 0.15f);
+      Tweener SMALL2 = gameObject.transform.DOScale(1f, 0.15f);
+      mySeq2.Append(BIG2);
+      mySeq2.Append(SMALL2);
+      Game.msgMgr.SendMsg(MsgEvent.card_lose_right);
+    }
+
+  }
+
+  //右边的牌回到左边
+  public void CardRightToLeft(System.EventArgs theArgs) {
+    cardNum = Game.player.heroUnit.unitModel.getCardList.Count;
+    newNum = cardNum;
+    cardNum_text.text = cardNum + "";
+    Game.msgMgr.SendMsg(MsgEvent.card_lose_right);
+    Tools.ObjSetScale(cardNum_text.gameObject, 1);
+    Sequence mySeq1 = DOTween.Sequence();
+    Tweener BIG1 = cardNum_text.transform.DOScale(1.2f, 0.1f);
+    Tweener SMALL1 = cardNum_text.transform.DOScale(1f, 0.1f);
+    mySeq1.Append(BIG1);
+    mySeq1.Append(SMALL1);
+    Tools.ObjSetScale(gameObject, 1);
+    Sequence mySeq2 = DOTween.Sequence();
+    Tweener BIG2 = gameObject.transform.DOScale(1.2f, 0.15f);
+    Tweener SMALL2 = gameObject.transform.DOScale(1f, 0.15f);
+    mySeq2.Append(BIG2);
+    mySeq2.Append(SMALL2);
+
+
+
+  }
+  //牌回到左边
+  public void CardToLeft(System.EventArgs theArgs) {
+    cardNum++;
+    cardNum_text.text = cardNum + "";
+    Tools.ObjSetScale(cardNum_text.gameObject, 1);
+    Sequence mySeq = DOTween.Sequence();
+    Tweener BIG = cardNum_text.transform.DOScale(1.2f, 0.1f);
+    Tweener SMALL = cardNum_text.transform.DOScale(1f, 0.1f);
+    mySeq.Append(BIG);
+    mySeq.Append(SMALL);
+
+  }
+}
