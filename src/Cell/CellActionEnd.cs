@@ -51,8 +51,8 @@ public class CellActionEnd : MonoBehaviour {
 	}
 
 	void TipActionEnd(System.EventArgs theArgs) {
-		int _pow = Game.player.powerControl.power;
-		bool _isCanPlayCard = Game.player.battleDealCardControl.IsHaveCanPlayCard (_pow);
+		int _pow = Game.player.heroUnit.unitModel.nowEnergy;
+		bool _isCanPlayCard = Game.player.heroUnit.unitModel.handCardList.Exists (_card => Game.player.heroUnit.CheckUseCard (_card, false));
 		if (_pow > 0 && _isCanPlayCard) {
 			Game.musicMgr.PlayLoop ("click_pow", end_bt.GetComponent<RectTransform>());
 			end_bt.transform.localScale = Vector3.one;

@@ -252,7 +252,7 @@ public class EnemyUnit : BattleUnit
         switch (theModel.actType)
         {
             case eActType.attack:
-                if (theModel.fromType == eFromType.own)
+                if (theModel.fromType == eFromType.card)
                 {
                     buffControl.CheckBuff(eBuffType.Siyao);
                 }
@@ -287,7 +287,7 @@ public class EnemyUnit : BattleUnit
         {
             case eActType.attack:
                 theModel.trueValue = theModel.value;
-                if (theModel.fromType == eFromType.own)
+                if (theModel.fromType == eFromType.card)
                 {
                     buffControl.CheckBuff(eBuffType.LingMin, theModel);
                     buffControl.CheckBuff(eBuffType.YiShang, theModel);

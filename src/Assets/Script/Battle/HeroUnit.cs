@@ -516,7 +516,7 @@ public class HeroUnit : BattleUnit
         {
             case eActType.attack:
                 theModel.trueValue = theModel.value;
-                if(theModel.fromType == eFromType._ENUM_DEFAULT)
+                if(theModel.fromType == eFromType.card)
                 {
                     this.buffControl.CheckBuff(eBuffType.FanJi,theModel);
 

@@ -46,15 +46,15 @@ public class StartScene : BaseScene
 					int r = UnityEngine.Random.Range(0, 100);
 					if (r < ConfigData.floorCardQuality[1, 0])
 					{
-						qualityCardList.Add((int)eCardQuality.normal);
+						qualityCardList.Add((int)eCardQualityType.gray);
 					}
 					else if (r < ConfigData.floorCardQuality[1, 1])
 					{
-						qualityCardList.Add((int)eCardQuality.good);
+						qualityCardList.Add((int)eCardQualityType.blue);
 					}
 					else
 					{
-						qualityCardList.Add((int)eCardQuality.cool);
+						qualityCardList.Add((int)eCardQualityType.yellow);
 					}
 				}
 				Tools.ListRandom<int>(Game.player.AllCardList);

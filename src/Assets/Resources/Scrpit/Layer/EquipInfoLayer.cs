@@ -15,7 +15,7 @@ public class EquipInfoLayer : BaseLayer {
     public override void UpdateData(BaseModel model = null)
     {
         theModel = (EquipInfoModel)model;
-        if (theModel.type == eEquipInfoType.getEquip)
+        if (theModel.type == eEquipInfoType.shopEquip)
         {
             title_text.text = Tools.GetContent(412);
             price_text.gameObject.SetActive(true);

@@ -1,0 +1,129 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// What the game's scenes and prefabs hold (the Unity assets that are not written here): the scripts of each scene
+/// that SceneMgr loads, and of each prefab that the scripts load from Resources.
+/// </summary>
+public static class GameRegistry
+{
+    public static void Register()
+    {
+        // 场景
+        Scene("LogoScene", typeof(LogoScene));
+        Scene("MainScene", typeof(MainScene));
+        Scene("HeroScene", typeof(HeroScene));
+        Scene("StartScene", typeof(StartScene));
+        Scene("ShopScene", typeof(ShopScene));
+        Scene("FireScene", typeof(FireScene));
+        Scene("EventScene", typeof(EventScene));
+        Scene("BoxScene", typeof(BoxScene));
+        EngineHost.RegisterScene("BattleScene", BuildBattleScene);
+
+        // 窗口
+        foreach (eLayerTag tag in Enum.GetValues(typeof(eLayerTag)))
+        {
+            Type script = typeof(Game).Assembly.GetType(tag.ToString());
+            if (script == null) continue;
+            eLayerTag layerTag = tag;
+            EngineHost.RegisterPrefab("layer/" + tag, () => EngineHost.NewPrefabObject(tag.ToString(), script),
+                go => ((BaseLayer)go.GetComponent(script)).layerTag = layerTag);
+        }
+
+        // 单元
+        Prefab("ui/cell/price_text", typeof(Text));
+        Prefab("ui/cell/cardItem");
+        Prefab("ui/cell/Cell_sellOut");
+        Prefab("ui/cell/buffInfo_cell", typeof(BuffInfoCell));
+        Prefab("ui/cell/Cell_Card", typeof(CellCard));
+        Prefab("ui/cell/fight_text", typeof(FightText));
+        Prefab("ui/cell/equip_cell", typeof(EquipCell));
+        Prefab("ui/cell/buff_cell", typeof(BuffCell));
+        Prefab("ui/cell/ChooseEquipCell", typeof(ChooseEquipCell));
+        Prefab("ui/cell/Cell_SmallLine", typeof(Image));
+        Prefab("ui/cell/Cell_MapNode", typeof(CellMapNode));
+        Prefab("ui/cell/Cell_MapLine", typeof(CellMapLine));
+        Prefab("ui/normal/cardBack", typeof(Image));
+        EngineHost.RegisterPrefab("heroUnitObj", () => EngineHost.NewPrefabObject("heroUnitObj", typeof(HeroUnit)),
+            go => go.GetComponent<HeroUnit>().isHero = true);
+        Prefab("enemyUnitObj", typeof(EnemyUnit));
+        Prefab("actAni/hitEffect", typeof(HitEffect));
+        Prefab("actAni/buff_ani", typeof(BuffAni));
+        foreach (string ani in new[] { "attack_ani_1", "defence_ani_1", "skill_ani_1" })
+        {
+            Prefab("actAni/" + ani, typeof(ActAnimation));
+        }
+        EngineHost.RegisterPrefab("ui/cell/PlayCard", () =>
+        {
+            GameObject card = EngineHost.NewPrefabObject("PlayCard", typeof(PlayCard));
+            GameObject touch = card.transform.FindChild("touch").gameObject;
+            touch.tag = "card";
+            touch.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 6f);
+            return card;
+        });
+
+        // 检视面板里数组的长度
+        EngineHost.SetWireCount(typeof(ChooseEquipCell), "infoBoardArray", 3);
+        EngineHost.SetWireCount(typeof(ChooseEquipCell), "infoTextArray", 3);
+        EngineHost.SetWireCount(typeof(CellCard), "infoBoardArray", 3);
+        EngineHost.SetWireCount(typeof(CellCard), "infoTextArray", 3);
+        EngineHost.SetWireCount(typeof(PlayCard), "infoBoardArray", 3);
+        EngineHost.SetWireCount(typeof(PlayCard), "infoTextArray", 3);
+        EngineHost.SetWireCount(typeof(EquipInfo), "infoBoardArray", 3);
+        EngineHost.SetWireCount(typeof(EquipInfo), "infoTextArray", 3);
+        EngineHost.SetWireCount(typeof(CardBookLayer), "buttonList", 4);
+        EngineHost.SetWireCount(typeof(EquipBookLayer), "buttonList", 4);
+        EngineHost.SetWireCount(typeof(EventLayer), "textArray", 3);
+        EngineHost.SetWireCount(typeof(EventLayer), "choosBtArray", 3);
+        EngineHost.SetWireCount(typeof(AwardListLayer), "itemList", 6);
+    }
+
+    static void Scene(string name, Type script)
+    {
+        EngineHost.RegisterScene(name, () => new GameObject(name).AddComponent(script));
+    }
+
+    static void Prefab(string path, params Type[] scripts)
+    {
+        string name = path.Substring(path.LastIndexOf('/') + 1);
+        EngineHost.RegisterPrefab(path, () => EngineHost.NewPrefabObject(name, scripts));
+    }
+
+    static void BuildBattleScene()
+    {
+        GameObject root = new GameObject("BattleScene");
+        root.SetActive(false);
+        BattleScene scene = root.AddComponent<BattleScene>();
+        scene.unitRoot.transform.FindChild("heroPos").transform.position = new Vector3(-3f, -0.5f, 0f);
+        HeroCardControl control = scene.heroCardControl;
+        control.cellGetCard.gameObject.AddComponent<CellGetCard>();
+        control.cellDropCard.gameObject.AddComponent<CellDropCard>();
+        control.cellEnergyBall.gameObject.AddComponent<CellEnergyBall>();
+        control.cellActionEnd.gameObject.AddComponent<CellActionEnd>();
+        root.SetActive(true);
+    }
+
+    /// <summary>The first scene: the Game object with what lives under it for the whole run, then the logo.</summary>
+    public static void BuildBoot()
+    {
+        GameObject game = new GameObject("Game");
+        game.AddComponent<Game>();
+        Child(game, "Main Camera", typeof(Camera)).tag = "MainCamera";
+        Child(game, "LayerRoot", typeof(LayerRoot));
+        Child(game, "TopUi", typeof(TopUi));
+        Child(game, "TipsCell", typeof(TipsCell));
+        Child(game, "Fade", typeof(Image), typeof(Fade));
+        Child(game, "GMcontrol", typeof(GMcontrol));
+        Child(game, "MusicMgr", typeof(MusicMgr));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("LogoScene");
+    }
+
+    static GameObject Child(GameObject parent, string name, params Type[] scripts)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform);
+        foreach (Type script in scripts) go.AddComponent(script);
+        return go;
+    }
+}

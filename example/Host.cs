@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The console host: does what the Unity player does. Boots the first scene (the Game object and what is under it),
+/// runs frames, turns typed commands into clicks and drags, and prints what the screen shows.
+/// </summary>
+public class Host
+{
+    public const float FrameStep = 1f / 30f;
+    public const float SettleSeconds = 3f;
+
+    readonly TextWriter output;
+
+    public bool Quit { get { return EngineHost.QuitRequested; } }
+
+    public Host(string saveDir, TextWriter output = null, int seed = 1)
+    {
+        this.output = output ?? Console.Out;
+        EngineHost.Reset();
+        Directory.CreateDirectory(saveDir);
+        EngineHost.PersistentDataPath = saveDir;
+        UnityEngine.Random.InitState(seed);
+        // 每次启动都是新的进程：表格重新读入
+        foreach (FieldInfo table in typeof(TableData).GetFields(BindingFlags.Public | BindingFlags.Static))
+        {
+            ((System.Collections.IDictionary)table.GetValue(null)).Clear();
+        }
+        GameRegistry.Register();
+        GameRegistry.BuildBoot();
+        Wait(SettleSeconds);
+    }
+
+    public void Frames(int count)
+    {
+        for (int i = 0; i < count && !Quit; i++)
+        {
+            EngineHost.Step(FrameStep);
+        }
+    }
+
+    public void Wait(float seconds)
+    {
+        Frames((int)Math.Ceiling(seconds / FrameStep));
+    }
+
+    /// <summary>Runs one typed command; false once the game has ended.</summary>
+    public bool Run(string line)
+    {
+        string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return !Quit;
+        switch (words[0])
+        {
+            case "click":
+                if (words.Length < 2) { Say("usage: click NAME[#N] [TAG]"); break; }
+                Click(words[1], words.Length > 2 ? words[2] : null);
+                Wait(SettleSeconds);
+                break;
+            case "play":
+                if (words.Length < 3) { Say("usage: play CARD TARGET"); break; }
+                Play(words[1], words[2]);
+                Wait(SettleSeconds);
+                break;
+            case "wait":
+                Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+                break;
+            case "show":
+                Say(Show());
+                break;
+            case "quit":
+                EngineHost.QuitRequested = true;
+                break;
+            default:
+                Say("unknown command: " + words[0] + " (click, play, wait, show, quit)");
+                break;
+        }
+        return !Quit;
+    }
+
+    void Say(string text)
+    {
+        output.WriteLine(text);
+        output.Flush();
+    }
+
+    /// <summary>The active behaviours of a script type, in drawing order (the last one is the topmost).</summary>
+    public static List<MonoBehaviour> Find(string scriptName)
+    {
+        var list = new List<MonoBehaviour>();
+        foreach (GameObject go in DrawOrder())
+        {
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            {
+                if (mb != null && mb.enabled && mb.GetType().Name == scriptName) list.Add(mb);
+            }
+        }
+        return list;
+    }
+
+    static IEnumerable<GameObject> DrawOrder()
+    {
+        foreach (GameObject root in EngineHost.AllObjects().Where(g => g.transform.parent == null).ToList())
+        {
+            foreach (GameObject go in Walk(root.transform)) yield return go;
+        }
+    }
+
+    static IEnumerable<GameObject> Walk(Transform t)
+    {
+        if (!t.gameObject.activeSelf) yield break;
+        yield return t.gameObject;
+        for (int i = 0; i < t.childCount; i++)
+        {
+            foreach (GameObject go in Walk(t.GetChild(i))) yield return go;
+        }
+    }
+
+    /// <summary>click NAME[#N] [TAG]: presses the button wired to NAME's OnButtonClick(TAG), OnButtonClick() or OnClick().</summary>
+    public void Click(string target, string tag)
+    {
+        string name = target;
+        int index = -1;
+        int hash = target.IndexOf('#');
+        if (hash >= 0)
+        {
+            name = target.Substring(0, hash);
+            index = int.Parse(target.Substring(hash + 1));
+        }
+        List<MonoBehaviour> found = Find(name);
+        if (found.Count == 0 || index >= found.Count)
+        {
+            Say("no active " + target);
+            return;
+        }
+        MonoBehaviour script = index >= 0 ? found[index] : found[found.Count - 1];
+        BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        MethodInfo method = tag != null
+            ? script.GetType().GetMethod("OnButtonClick", flags, null, new[] { typeof(string) }, null)
+            : script.GetType().GetMethod("OnButtonClick", flags, null, Type.EmptyTypes, null)
+              ?? script.GetType().GetMethod("OnClick", flags, null, Type.EmptyTypes, null);
+        if (method == null)
+        {
+            Say(name + " has no button" + (tag != null ? " " + tag : string.Empty));
+            return;
+        }
+        method.Invoke(script, tag != null ? new object[] { tag } : null);
+    }
+
+    /// <summary>play CARD TARGET: drags hand card CARD (its place in the hand, or its id) onto TARGET (hero, enemyN, or up).</summary>
+    public void Play(string card, string target)
+    {
+        if (Game.battleScene == null || !Game.battleScene)
+        {
+            Say("no battle");
+            return;
+        }
+        HeroCardControl control = Game.battleScene.heroCardControl;
+        int number = int.Parse(card);
+        PlayCard playCard = number < control.handCardObjList.Count ? control.handCardObjList[number]
+            : control.handCardObjList.FirstOrDefault(c => c.cardModel.id == number);
+        if (playCard == null)
+        {
+            Say("no hand card " + card);
+            return;
+        }
+        Vector3 to;
+        if (target == "hero")
+        {
+            to = Game.player.heroUnit.transform.position;
+        }
+        else if (target.StartsWith("enemy"))
+        {
+            List<BattleUnit> enemies = Game.battleScene.unitControl.GetActionEnemyList();
+            int i = int.Parse(target.Substring(5));
+            if (i >= enemies.Count)
+            {
+                Say("no " + target);
+                return;
+            }
+            to = enemies[i].transform.position;
+        }
+        else
+        {
+            to = new Vector3(0, 1, 0);
+        }
+        to.y = Math.Max(to.y, -1.5f);
+
+        Vector3 from = playCard.transform.position;
+        EngineHost.SetMouse(from, false);
+        Frames(15);
+        EngineHost.SetMouse(from, true);
+        Frames(2);
+        for (int step = 1; step <= 10; step++)
+        {
+            EngineHost.SetMouse(Vector3.Lerp(from, to, step / 10f), true);
+            Frames(1);
+        }
+        Frames(2);
+        EngineHost.SetMouse(to, false);
+        Frames(2);
+        EngineHost.SetMouse(new Vector3(0, 5, 0), false);
+    }
+
+    /// <summary>show: the running scene, the open layers, and the text of every active Text, by object path.</summary>
+    public string Show()
+    {
+        var sb = new StringBuilder();
+        sb.AppendLine("scene: " + EngineHost.ActiveSceneName);
+        var layers = new List<string>();
+        if (Game.layerRoot != null)
+        {
+            foreach (var pair in Game.layerRoot.layerDict)
+            {
+                if (pair.Value.isShow) layers.Add(pair.Key.ToString());
+            }
+        }
+        sb.AppendLine("layers: " + (layers.Count > 0 ? string.Join(", ", layers) : "none"));
+        foreach (GameObject go in DrawOrder())
+        {
+            Text text = go.GetComponents<Component>().OfType<Text>().FirstOrDefault();
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+            {
+                sb.AppendLine(EngineHost.PathOf(go) + ": " + text.text.Replace("\n", " / "));
+            }
+        }
+        return sb.ToString().TrimEnd();
+    }
+}
