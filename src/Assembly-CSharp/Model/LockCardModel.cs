@@ -11,7 +11,13 @@ public class LockCardModel : BaseModel
     public static LockCardModel Create(string str)
     {
         var modle = new LockCardModel ();
-        modle.cardDic = new Dictionary<int, eCardLockState> ();
+        modle.Load (str);
+        return modle;
+    }
+
+    protected void Load(string str)
+    {
+        this.cardDic = new Dictionary<int, eCardLockState> ();
 
         if (str.Length > 0) 
         {
@@ -19,10 +25,9 @@ public class LockCardModel : BaseModel
             for (int i = 0; i < strArr.Length; i++) 
             {
                 string[] itemArr = strArr [i].Split (',');
-                modle.cardDic [(int)float.Parse (itemArr [0])] = (eCardLockState)(int)float.Parse (itemArr [1]);
+                this.cardDic [(int)float.Parse (itemArr [0])] = (eCardLockState)(int)float.Parse (itemArr [1]);
             }
         }
-        return modle;
     }
 
     public string ToStringData()

@@ -1,60 +1,23 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// 图鉴中每件装备的解锁状态，保存在OptionData中，格式为 id,状态;id,状态
+/// 图鉴中每件装备的解锁状态，保存在OptionData中，格式与卡牌相同
 /// 没有记录的装备为未解锁
 /// </summary>
-public class LockEquipModel : BaseModel
+public class LockEquipModel : LockCardModel
 {
-    private Dictionary<int, eCardLockState> equipDic;
-
-    public static LockEquipModel Create(string str)
+    public static new LockEquipModel Create(string str)
     {
         var modle = new LockEquipModel ();
-        modle.equipDic = new Dictionary<int, eCardLockState> ();
-
-        if (str.Length > 0) 
-        {
-            string[] strArr = str.Split (';');
-            for (int i = 0; i < strArr.Length; i++) 
-            {
-                string[] itemArr = strArr [i].Split (',');
-                modle.equipDic [(int)float.Parse (itemArr [0])] = (eCardLockState)(int)float.Parse (itemArr [1]);
-            }
-        }
+        modle.Load (str);
         return modle;
-    }
-
-    public string ToStringData()
-    {
-        string str = string.Empty;
-        foreach (KeyValuePair<int, eCardLockState> kv in this.equipDic) 
-        {
-            if (str.Length > 0) {
-                str += ';';
-            }
-            str += kv.Key;
-            str += ',';
-            str += (int)kv.Value;
-        }
-        return str;
     }
 
     public eCardLockState GetEquipState(int id)
     {
-        if (this.equipDic.ContainsKey (id)) 
-        {
-            return this.equipDic [id];
-        }
-        return eCardLockState.locked;
+        return this.GetCardState (id);
     }
 
-    //状态只会往前走：未解锁 -> 见过 -> 已解锁
     public void SetEquipState(int id, eCardLockState state)
     {
-        if (state > this.GetEquipState (id)) 
-        {
-            this.equipDic [id] = state;
-        }
+        this.SetCardState (id, state);
     }
 }
