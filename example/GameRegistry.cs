@@ -37,7 +37,16 @@ public static class GameRegistry
         Prefab("ui/cell/Cell_sellOut");
         Prefab("ui/cell/buffInfo_cell", typeof(BuffInfoCell));
         Prefab("ui/cell/Cell_Card", typeof(CellCard));
-        Prefab("ui/cell/fight_text", typeof(FightText));
+        // 飘字的两段动画（伤害、护甲用fight_text_1，恢复用fight_text_11），播完时调用FightText.OnAniEnd
+        EngineHost.RegisterPrefab("ui/cell/fight_text", () => EngineHost.NewPrefabObject("fight_text", typeof(FightText)), go =>
+        {
+            foreach (string id in new[] { "fight_text_1", "fight_text_11" })
+            {
+                DG.Tweening.DOTweenAnimation animation = go.AddComponent<DG.Tweening.DOTweenAnimation>();
+                animation.id = id;
+                animation.onComplete.AddListener(go.GetComponent<FightText>().OnAniEnd);
+            }
+        });
         Prefab("ui/cell/equip_cell", typeof(EquipCell));
         Prefab("ui/cell/buff_cell", typeof(BuffCell));
         Prefab("ui/cell/ChooseEquipCell", typeof(ChooseEquipCell));

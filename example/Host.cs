@@ -15,6 +15,7 @@ public class Host
 {
     public const float FrameStep = 1f / 30f;
     public const float SettleSeconds = 3f;
+    public const float MaxBattleSettleSeconds = 30f;
 
     readonly TextWriter output;
 
@@ -50,6 +51,27 @@ public class Host
         Frames((int)Math.Ceiling(seconds / FrameStep));
     }
 
+    /// <summary>
+    /// The frames after a click or a play: SettleSeconds, then, in a battle, on until the hero may play again (its turn,
+    /// every act done) or the battle has ended, for at most MaxBattleSettleSeconds more.
+    /// </summary>
+    public void Settle()
+    {
+        Wait(SettleSeconds);
+        for (int i = 0; i < MaxBattleSettleSeconds / FrameStep && !Quit && !BattleSettled(); i++)
+        {
+            EngineHost.Step(FrameStep);
+        }
+    }
+
+    static bool BattleSettled()
+    {
+        BattleScene battle = Game.battleScene;
+        if (EngineHost.ActiveSceneName != "BattleScene" || battle == null || !battle || Game.heroData.isFinishRoom != 0) return true;
+        if (battle.BattleEnd != 0) return battle.state == eStageType.battleEndFinish;
+        return battle.state == eStageType.PlayCardStart && battle.actionCount == 0 && battle.actionList.Count == 0;
+    }
+
     /// <summary>Runs one typed command; false once the game has ended.</summary>
     public bool Run(string line)
     {
@@ -60,12 +82,12 @@ public class Host
             case "click":
                 if (words.Length < 2) { Say("usage: click NAME[#N] [TAG]"); break; }
                 Click(words[1], words.Length > 2 ? words[2] : null);
-                Wait(SettleSeconds);
+                Settle();
                 break;
             case "play":
                 if (words.Length < 3) { Say("usage: play CARD TARGET"); break; }
                 Play(words[1], words[2]);
-                Wait(SettleSeconds);
+                Settle();
                 break;
             case "wait":
                 Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
@@ -121,7 +143,7 @@ public class Host
         }
     }
 
-    /// <summary>click NAME[#N] [TAG]: presses the button wired to NAME's OnButtonClick(TAG), OnButtonClick() or OnClick().</summary>
+    /// <summary>click NAME[#N] [TAG]: presses the button wired to NAME's method TAG or OnButtonClick(TAG); without TAG OnButtonClick(), OnClick() or Click().</summary>
     public void Click(string target, string tag)
     {
         string name = target;
@@ -140,16 +162,30 @@ public class Host
         }
         MonoBehaviour script = index >= 0 ? found[index] : found[found.Count - 1];
         BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        MethodInfo method = tag != null
+        // 单元（卡牌、装备格、地图节点）的点击经由它唯一的按钮：按钮隐藏或不可用时点不到
+        List<Button> buttons = script.GetType().GetFields(flags).Where(f => f.FieldType == typeof(Button))
+            .Select(f => (Button)f.GetValue(script)).ToList();
+        if (tag == null && buttons.Count == 1 && buttons[0] != null
+            && (!buttons[0].gameObject.activeInHierarchy || !buttons[0].interactable))
+        {
+            Say(target + " cannot be clicked");
+            return;
+        }
+        // 按钮在检视面板里也可直接连到脚本的某个无参方法（如EventLayer的ChooseOne、CellCard的Click）
+        MethodInfo named = tag != null ? script.GetType().GetMethod(tag, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null) : null;
+        MethodInfo method = named ?? (tag != null
             ? script.GetType().GetMethod("OnButtonClick", flags, null, new[] { typeof(string) }, null)
             : script.GetType().GetMethod("OnButtonClick", flags, null, Type.EmptyTypes, null)
-              ?? script.GetType().GetMethod("OnClick", flags, null, Type.EmptyTypes, null);
+              ?? script.GetType().GetMethod("OnClick", flags, null, Type.EmptyTypes, null)
+              ?? script.GetType().GetMethod("Click", flags, null, Type.EmptyTypes, null));
         if (method == null)
         {
             Say(name + " has no button" + (tag != null ? " " + tag : string.Empty));
             return;
         }
-        method.Invoke(script, tag != null ? new object[] { tag } : null);
+        method.Invoke(script, tag != null && named == null ? new object[] { tag } : null);
+        // 点击被拒绝时（晶石不足等）弹出的提示很快消失：把它说出来
+        if (Game.tipsCell != null && Game.tipsCell.tips_text.gameObject.activeSelf) Say("tip: " + Game.tipsCell.tips_text.text);
     }
 
     /// <summary>play CARD TARGET: drags hand card CARD (its place in the hand, or its id) onto TARGET (hero, enemyN, or up).</summary>
@@ -205,6 +241,8 @@ public class Host
         EngineHost.SetMouse(to, false);
         Frames(2);
         EngineHost.SetMouse(new Vector3(0, 5, 0), false);
+        // 不能打出的牌（能量不足等）弹出的提示很快消失：把它说出来
+        if (Game.tipsCell != null && Game.tipsCell.tips_text.gameObject.activeSelf) Say("tip: " + Game.tipsCell.tips_text.text);
     }
 
     /// <summary>show: the running scene, the open layers, and the text of every active Text, by object path.</summary>

@@ -9,6 +9,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
+        if (args.Length > 0 && args[0] == "--move-image") return MoveImageExample.Run();
         string saveDir = args.Length > 0 ? args[0]
             : Environment.GetEnvironmentVariable("CARDGAME_SAVE_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
         Host host = new Host(saveDir);

@@ -355,11 +355,25 @@ namespace DG.Tweening
 	}
 
 	/// <summary>
-	/// The inspector-made animation component. Its animations are inspector data that no asset provides here, so it
-	/// holds none and DORestartById has nothing to replay.
+	/// The inspector-made animation component: one animation, found by its id, that lasts its duration and then
+	/// calls onComplete. What it moves or fades is inspector data that no asset provides here, so only its time and its
+	/// event are kept (the host's prefab setup sets them).
 	/// </summary>
 	public class DOTweenAnimation : Behaviour
 	{
-		public void DORestartById(string id) { }
+		public string id = "";
+		public float duration = 1;
+		public UnityEngine.Events.UnityEvent onComplete = new UnityEngine.Events.UnityEvent();
+
+		/// <summary>Plays again from the start the animations of this object that have that id.</summary>
+		public void DORestartById(string id)
+		{
+			foreach (DOTweenAnimation animation in gameObject.GetComponents<DOTweenAnimation>())
+			{
+				if (animation.id != id) continue;
+				DOTween.Kill(animation);
+				Tweener.Of(animation, () => 0f, t => { }, 1f, animation.duration).OnComplete(animation.onComplete.Invoke);
+			}
+		}
 	}
 }

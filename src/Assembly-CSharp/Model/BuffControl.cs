@@ -138,10 +138,11 @@ public class BuffControl
             //——————————被攻击——————————
             case eBuffType.YiShang:
                 int yiShangPer = buff.getParam(0);
-                EquipModel orangeHeart = Game.player.equipControl.GetEquip(341);
-                if (orangeHeart != null)
+                //倒钩：易伤状态的敌人受到的伤害增加到70%
+                EquipModel daoGou = Game.player.equipControl.GetEquip(330);
+                if (daoGou != null)
                 {
-                    yiShangPer = orangeHeart.getParam(0);
+                    yiShangPer = daoGou.getParam(0);
                 }
                 actModel.trueValue += (int)Mathf.Floor(actModel.trueValue * yiShangPer / 100f);
                 break;

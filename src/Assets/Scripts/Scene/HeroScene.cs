@@ -89,10 +89,12 @@ public class HeroScene : BaseScene {
 			ChangeScene (eSceneTag.main);
 			break;
 		case "left":
-			chooseIndex --;
+			if(chooseIndex > 0) chooseIndex --;
+			UpdateHero();
 			break;
 		case "right":
-			chooseIndex ++;
+			if(TableData.TUnitData.ContainsKey(chooseIndex + 10002)) chooseIndex ++;
+			UpdateHero();
 			break;
 		case "upModel":
 			isUp = !isUp;

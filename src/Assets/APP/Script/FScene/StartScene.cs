@@ -106,6 +106,8 @@ public class StartScene : BaseScene
 	public override void OnButtonClick(string tag)
 	{
 		base.OnButtonClick(tag);
+		if (tag == "award" && Game.optionData.GetSeeBoss())
+			Game.layerRoot.OpenLayer(eLayerTag.AwardLayer, chooseModel);
 	}
 
 	void Update()

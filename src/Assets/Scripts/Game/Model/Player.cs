@@ -168,6 +168,8 @@ public class Player
                 break;
             }
         }
+        Game.lockCardModel.SetCardState(cardID + 1, eCardLockState.open);
+        Game.optionData.SetLockCardData(Game.lockCardModel.ToStringData());
         Game.heroData.SetOwnCard(ownCardList);
     }
 

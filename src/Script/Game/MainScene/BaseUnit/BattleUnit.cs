@@ -136,7 +136,20 @@ public class BattleUnit : MonoBehaviour
         Game.msgMgr.SendMsg(MsgEvent.lose_buff, BuffArgs.Create(this,model,false));
     }
 
-    public virtual void OnActBegin(ActModel theModel){}
+    public virtual void OnActBegin(ActModel theModel)
+    {
+        //敌人攻击的力量、虚弱已算进意图卡牌（EnemyUnit.UpdateIntent）
+        if (theModel.fromType == eFromType.card && theModel.actType == eActType.attack && isHero)
+        {
+            buffControl.CheckBuff(eBuffType.LiLiang, theModel);
+            buffControl.CheckBuff(eBuffType.XuRuo, theModel);
+        }
+        else if (theModel.fromType == eFromType.card && theModel.actType == eActType.defence)
+        {
+            buffControl.CheckBuff(eBuffType.TiGe, theModel);
+            buffControl.CheckBuff(eBuffType.SuiJia, theModel);
+        }
+    }
     
     public virtual void BeAttack(ActModel theModel)
     {
