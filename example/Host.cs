@@ -184,7 +184,12 @@ public class Host
             return;
         }
         method.Invoke(script, tag != null && named == null ? new object[] { tag } : null);
-        // 点击被拒绝时（晶石不足等）弹出的提示很快消失：把它说出来
+        SayTip();
+    }
+
+    /// <summary>A tip that a refused click or play brings up goes away fast: it is said at once.</summary>
+    void SayTip()
+    {
         if (Game.tipsCell != null && Game.tipsCell.tips_text.gameObject.activeSelf) Say("tip: " + Game.tipsCell.tips_text.text);
     }
 
@@ -194,6 +199,11 @@ public class Host
         if (Game.battleScene == null || !Game.battleScene)
         {
             Say("no battle");
+            return;
+        }
+        if (Game.layerRoot.GetActiveLayerNum() != 0)
+        {
+            Say("the hand is covered by an open layer");
             return;
         }
         HeroCardControl control = Game.battleScene.heroCardControl;
@@ -241,8 +251,7 @@ public class Host
         EngineHost.SetMouse(to, false);
         Frames(2);
         EngineHost.SetMouse(new Vector3(0, 5, 0), false);
-        // 不能打出的牌（能量不足等）弹出的提示很快消失：把它说出来
-        if (Game.tipsCell != null && Game.tipsCell.tips_text.gameObject.activeSelf) Say("tip: " + Game.tipsCell.tips_text.text);
+        SayTip();
     }
 
     /// <summary>show: the running scene, the open layers, and the text of every active Text, by object path.</summary>
