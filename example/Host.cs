@@ -183,7 +183,15 @@ public class Host
             Say(name + " has no button" + (tag != null ? " " + tag : string.Empty));
             return;
         }
-        method.Invoke(script, tag != null && named == null ? new object[] { tag } : null);
+        try
+        {
+            method.Invoke(script, tag != null && named == null ? new object[] { tag } : null);
+        }
+        catch (TargetInvocationException e)
+        {
+            // 和Unity一样：按钮回调里的异常记入日志，游戏继续
+            Debug.LogError(e.InnerException);
+        }
         SayTip();
     }
 
