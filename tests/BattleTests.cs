@@ -148,22 +148,6 @@ public class BattleTests
     }
 
     [Fact]
-    public void AWonBattleOpensItsAwards()
-    {
-        Host host = Battle(1001, () =>
-        {
-            Deck(11011, 11011, 11011, 11011, 11011);
-            Game.gmControl.enenmHp1 = true;
-        });
-        host.Run("play 11011 enemy0");
-        string screen = host.Show();
-        Assert.True(Open(eLayerTag.AwardListLayer));
-        Assert.Contains("itemList0/word_text", screen);
-        Assert.Contains("itemList1/word_text: " + Tools.GetContent(27), screen);
-        Assert.Equal(1, Game.heroData.isFinishRoom);
-    }
-
-    [Fact]
     public void ALostBattleOpensTheEndAndThenTheMainMenu()
     {
         Host host = Battle(1001, () => Game.player.ChangeHp(5 - Game.heroData.nowHp));

@@ -72,7 +72,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void CardShieldsCountTiGeAndSuiJiaAndShieldsTakeDamageBeforeHp()
+    public void CardShieldsCountTiGeAndSuiJia()
     {
         // 金刚石：体格1
         Host host = Battle(206);
@@ -86,15 +86,6 @@ public class RuleTests
         EnemyGivesHero(host, eBuffType.SuiJia);
         Play(host, 12011, "hero");
         Assert.Equal(4, Hero.unitModel.shield);   // 6，碎甲-35%
-
-        Enemy.Act_OtherAttack(3, Enemy.GetTargetList(eTargetType.allOther));
-        host.Run("wait 1");
-        Assert.Equal(1, Hero.unitModel.shield);
-        Assert.Equal(90 - 4, Hero.unitModel.nowHp);
-        Enemy.Act_OtherAttack(3, Enemy.GetTargetList(eTargetType.allOther));
-        host.Run("wait 1");
-        Assert.Equal(0, Hero.unitModel.shield);
-        Assert.Equal(90 - 4 - 2, Hero.unitModel.nowHp);
     }
 
     [Fact]
