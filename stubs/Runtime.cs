@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (runtime services): Time on the host's frame clock, a quiet Debug, Screen, Application
+// Stand-in for UnityEngine (runtime services): Time on the host's frame clock, Debug (the log is standard error), Screen, Application
 // (save folder and quit through EngineHost, the editor's platform) and JsonUtility (public fields, via System.Text.Json).
 using System;
 using System.Reflection;
@@ -21,7 +21,7 @@ namespace UnityEngine
 	/// <summary>Quiet: only errors are written (to standard error).</summary>
 	public static class Debug
 	{
-		public static void Log(object message) { }
+		public static void Log(object message) { Console.Error.WriteLine(message); }
 
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
