@@ -59,10 +59,7 @@ public static class GameRegistry
         Prefab("enemyUnitObj", typeof(EnemyUnit));
         Prefab("actAni/hitEffect", typeof(HitEffect));
         Prefab("actAni/buff_ani", typeof(BuffAni));
-        foreach (string ani in new[] { "attack_ani_1", "defence_ani_1", "skill_ani_1" })
-        {
-            Prefab("actAni/" + ani, typeof(ActAnimation));
-        }
+        Prefab("actAni/defence_ani_1", typeof(ActAnimation));
         EngineHost.RegisterPrefab("ui/cell/PlayCard", () =>
         {
             GameObject card = EngineHost.NewPrefabObject("PlayCard", typeof(PlayCard));
