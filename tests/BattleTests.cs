@@ -12,9 +12,7 @@ public class BattleTests
     /// <summary>A new run (setup, if given, changes it first) enters the map's first open battle room, against enemy group group (0: the game's choice).</summary>
     static Host Battle(int group, System.Action setup = null)
     {
-        Host host = TestHost.Boot();
-        host.Run("click MainScene start");
-        host.Run("click HeroScene choose");
+        Host host = TestHost.NewRun();
         Game.gmControl.enemyGroup = group;
         if (setup != null) setup();
         host.Run("click TopUi leave");

@@ -86,7 +86,7 @@ public class BookTests
     [Fact]
     public void MusicAndEffectTurnOffAndOnAreSavedAndReTeachBringsTheTutorialBack()
     {
-        string save = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
+        string save = TestHost.NewDir();
         Host host = TestHost.Boot(save);
         Assert.True(MusicPlaying());
         host.Run("click MainScene set");
@@ -157,9 +157,7 @@ public class BookTests
 
     static Host StartRun()
     {
-        Host host = TestHost.Boot();
-        host.Run("click MainScene start");
-        host.Run("click HeroScene choose");
+        Host host = TestHost.NewRun();
         host.Run("click TopUi leave");
         return host;
     }

@@ -6,23 +6,10 @@ using Xunit;
 /// <summary>The event, shop, rest and treasure rooms, reached from the map or from a saved run, played through the host.</summary>
 public class RoomTests
 {
-    static string NewDir()
-    {
-        return Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
-    }
-
-    static Host NewRun(string dir)
-    {
-        Host host = TestHost.Boot(dir);
-        host.Run("click MainScene start");
-        host.Run("click HeroScene choose");
-        return host;
-    }
-
     /// <summary>A new run whose first map node (first row, open) is a room of the given type, entered from the map.</summary>
     static Host FromMap(eRoomType type, int gems = -1, int hp = -1, string dir = null)
     {
-        Host host = NewRun(dir ?? NewDir());
+        Host host = TestHost.NewRun(dir);
         Game.map.mapModel.mapNodeList[0].type = type;
         Game.heroData.SetMapData(Game.map.mapModel);
         if (gems >= 0) Game.heroData.gemNum = gems;
@@ -36,8 +23,8 @@ public class RoomTests
     /// <summary>A saved run standing in an event room (the map's first node), continued from the main menu.</summary>
     static Host SavedEvent(int eventID, int gems = -1)
     {
-        string dir = NewDir();
-        NewRun(dir);
+        string dir = TestHost.NewDir();
+        TestHost.NewRun(dir);
         Game.map.mapModel.mapNodeList[0].type = eRoomType.unknow;
         Game.map.mapModel.mapNodeList[0].state = eMapNodeState.selected;
         Game.heroData.SetMapData(Game.map.mapModel);
@@ -188,7 +175,7 @@ public class RoomTests
     [Fact]
     public void TheShopSellsCardsAndEquipmentAndKeepsThemSold()
     {
-        string dir = NewDir();
+        string dir = TestHost.NewDir();
         Host host = FromMap(eRoomType.shop, 300, dir: dir);
         Assert.Contains("scene: ShopScene", host.Show());
         ShopObjModel card = Game.map.shopModel.cardObjList[0];
@@ -307,8 +294,8 @@ public class RoomTests
     [Fact]
     public void TheTreasureBoxGivesAChoiceOfEquipmentAndStaysOpen()
     {
-        string dir = NewDir();
-        Host host = NewRun(dir);
+        string dir = TestHost.NewDir();
+        Host host = TestHost.NewRun(dir);
         Game.map.mapModel.mapNodeList[0].type = eRoomType.box;
         Game.heroData.SetMapData(Game.map.mapModel);
         host.Run("click TopUi leave");

@@ -7,9 +7,7 @@ public class RuleTests
     // 带着这些装备进入地图上的一场战斗（野蛮侍从：第一次行动攻击10点），停在英雄可以出牌时
     static Host Battle(params int[] equips)
     {
-        Host host = TestHost.Boot();
-        host.Run("click MainScene start");
-        host.Run("click HeroScene choose");
+        Host host = TestHost.NewRun();
         for (int teach = 1; teach <= 3; teach++) Game.optionData.FinishTeach(teach);
         foreach (int id in equips) Game.player.GetEquip(id);
         host.Run("click TopUi leave");

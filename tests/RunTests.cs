@@ -11,14 +11,6 @@ public class RunTests
         return Regex.Matches(screen, Regex.Escape(path)).Count;
     }
 
-    static Host NewRun(string saveDir = null)
-    {
-        Host host = TestHost.Boot(saveDir);
-        host.Run("click MainScene start");
-        host.Run("click HeroScene choose");
-        return host;
-    }
-
     [Fact]
     public void ANewRunReachesTheStartRoomWithTheHerosDeck()
     {
@@ -81,7 +73,7 @@ public class RunTests
     [Fact]
     public void AMapNodeEntersItsRoom()
     {
-        Host host = NewRun();
+        Host host = TestHost.NewRun();
         host.Run("click TopUi leave");
         Assert.Contains("layers: MapLayer", host.Show());
         var nodes = Game.map.mapModel.mapNodeList;
@@ -101,8 +93,8 @@ public class RunTests
     [Fact]
     public void ASavedRunContinuesWhereItWasUntilItIsReset()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
-        Host host = NewRun(dir);
+        string dir = TestHost.NewDir();
+        Host host = TestHost.NewRun(dir);
         host.Run("click TopUi leave");
         host.Run("click CellMapNode#0");
         string map = Game.heroData.mapData;

@@ -7,9 +7,22 @@ using Xunit;
 /// <summary>Starts the game in the console host on a fresh save folder, as a new player would.</summary>
 public static class TestHost
 {
+    public static string NewDir()
+    {
+        return Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
+    }
+
     public static Host Boot(string saveDir = null)
     {
-        saveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
-        return new Host(saveDir, TextWriter.Null);
+        return new Host(saveDir ?? NewDir(), TextWriter.Null);
+    }
+
+    /// <summary>Boots and starts a new run (main menu start, hero choose): the host stands in the start room.</summary>
+    public static Host NewRun(string saveDir = null)
+    {
+        Host host = Boot(saveDir);
+        host.Run("click MainScene start");
+        host.Run("click HeroScene choose");
+        return host;
     }
 }
