@@ -167,10 +167,13 @@ public class EquipControl
                 hero.Act_EquipAttack(equip.getParam(0), hero.GetTargetList(eTargetType.allOther), equip);
                 break;
             //八音盒：战斗开始时所有敌人获得力量；每回合获得能量
+            //黑羽：战斗开始时获得虚弱；每回合额外抽牌
             case 407:
+            case 405:
                 if (checkModel == null)
                 {
-                    hero.Act_EquipBuff(equip.getParam(2), equip.getParam(1), hero.GetTargetList(eTargetType.allOther), equip);
+                    eTargetType target = id == 407 ? eTargetType.allOther : eTargetType.self;
+                    hero.Act_EquipBuff(equip.getParam(2), equip.getParam(1), hero.GetTargetList(target), equip);
                 }
                 else
                 {
@@ -188,18 +191,6 @@ public class EquipControl
                 else
                 {
                     hero.Act_EquipHurt(equip.getParam(2), hero.GetTargetList(eTargetType.self), equip);
-                    equip.cell.AniTrigger();
-                }
-                break;
-            //黑羽：战斗开始时获得虚弱；每回合额外抽牌
-            case 405:
-                if (checkModel == null)
-                {
-                    hero.Act_EquipBuff(equip.getParam(2), equip.getParam(1), hero.GetTargetList(eTargetType.self), equip);
-                }
-                else
-                {
-                    checkModel.value += equip.getParam(0);
                     equip.cell.AniTrigger();
                 }
                 break;
