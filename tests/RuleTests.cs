@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -101,21 +102,77 @@ public class RuleTests
     }
 
     [Fact]
-    public void BuffsThatLastRoundsLoseALevelAtTheEndOfTheirOwnersAction()
+    public void BuffsThatLastRoundsLoseALevelAtTheEndOfTheEnemysActionAndOfTheRoundForTheHero()
     {
         // 铁荆棘：敌人易伤1，黑暗之书翻倍为2；黑羽：英雄虚弱1；火晶石：力量1，不按回合减少
         Host host = Battle(205, 348, 405, 208);
         Assert.Equal(2, Level(Enemy, eBuffType.YiShang));
         Assert.Equal(1, Level(Hero, eBuffType.XuRuo));
+        EnemyGivesHero(host, eBuffType.YiShang);
 
         host.Click("CellActionEnd", null);
         for (int i = 0; i < 300 && Game.battleScene.actionCount == 0; i++) host.Frames(1);
-        Assert.Equal(0, Level(Hero, eBuffType.XuRuo));
+        Assert.Equal(1, Level(Hero, eBuffType.XuRuo));
         Assert.Equal(2, Level(Enemy, eBuffType.YiShang));
 
         host.Settle();
+        Assert.Equal(90 - 13, Hero.unitModel.nowHp);   // 敌人攻击10点，英雄的易伤+35%
+        Assert.Equal(0, Level(Hero, eBuffType.XuRuo) + Level(Hero, eBuffType.YiShang));
         Assert.Equal(1, Level(Enemy, eBuffType.YiShang));
         Assert.Equal(1, Level(Hero, eBuffType.LiLiang));
+    }
+
+    [Fact]
+    public void YiShangThatAnEnemyGivesTheHeroInItsActionCountsAtItsNextAttackAsItsIntentShows()
+    {
+        // 野蛮侍从：攻击10点，防御，易伤攻击（6点，英雄易伤1），攻击14点
+        Host host = Battle();
+        for (int turn = 0; turn < 3; turn++) host.Run("click CellActionEnd");
+        Assert.Equal(1, Level(Hero, eBuffType.YiShang));
+        int hp = Hero.unitModel.nowHp;
+        Assert.Contains("intentCell/value_text: 18", host.Show());
+        host.Run("click CellActionEnd");
+        Assert.Equal(hp - 18, Hero.unitModel.nowHp);
+        Assert.Equal(0, Level(Hero, eBuffType.YiShang));
+    }
+
+    [Fact]
+    public void FaZanDoublesTheNextAttackCardAfterItsCount()
+    {
+        // 发簪：每打出8张攻击牌，获得残暴：下一张攻击牌造成双倍伤害
+        Host host = Battle(209);
+        Game.player.equipControl.GetEquip(209).level = 7;
+        int hp = Enemy.unitModel.nowHp;
+        Play(host, 11011, "enemy0");
+        Assert.Equal(1, Level(Hero, eBuffType.CanBao));
+        Play(host, 11011, "enemy0");
+        Assert.Equal(hp - 6 - 12, Enemy.unitModel.nowHp);
+        Assert.Equal(0, Level(Hero, eBuffType.CanBao));
+    }
+
+    [Fact]
+    public void EquipmentActsWhenTakenOnGemsMaxHpAndTheDeckAndOnTheCardsThatJoinIt()
+    {
+        Host host = TestHost.Boot();
+        Game.optionData.FinishTeach(1);
+        Game.optionData.SetDayEquip(301);
+        host.Run("click MainScene start");
+        host.Run("click HeroScene choose");
+        host.Run("click DayGiftLayer sure");
+        Assert.Contains("Game/TopUi/gem_text: 420", host.Show());   // 金元宝：拾取时获得300晶石
+
+        Game.player.GetEquip(346);   // 罐头：最大生命提升12点
+        Game.player.GetEquip(349);   // 诅咒手套：生命上限降低15点
+        Assert.Contains("Game/TopUi/hp_text: 87/87", host.Show());
+
+        Game.player.GetEquip(229);   // 抛光石：随机升级2张攻击牌
+        Assert.Equal(2, Game.player.ownCardList.Count(card => card.id == 11012 || card.id == 11022));
+
+        Game.player.GetEquip(354);   // 星盘：获得战术牌时自动升级
+        Game.player.GetEquip(406);   // 祈祷项链：不会再获得诅咒牌
+        Game.player.GetCardToOwnGroup(new List<int> { 14031, 16011 });
+        Assert.Equal(14032, Game.player.ownCardList.Last().id);
+        Assert.Equal(12, Game.heroData.ownCard.Split(';').Length);
     }
 
     [Fact]

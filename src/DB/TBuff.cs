@@ -48,8 +48,8 @@ public class TBuff
 		temp4.isAni = 1;
 		temp4.isLock = 0;
 		temp4.paramList = "2.0";
-		temp4.effect = "每打出1张攻击牌，对所有敌人造成{0}点伤害。";
-		temp4.effectAdd = "每打出1张攻击牌，对所有敌人造成{0}点伤害。";
+		temp4.effect = "下一张攻击牌造成双倍伤害。";
+		temp4.effectAdd = "下一张攻击牌造成双倍伤害。";
 		TableData.TBuffData.Add(temp4.id,temp4);
 		TBuff temp5 = new TBuff();
 		temp5.id = 5;

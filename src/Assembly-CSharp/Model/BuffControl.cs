@@ -11,7 +11,7 @@ public class BuffControl
 
     private BattleUnit unit;
 
-    //持续回合的buff，单位行动结束时减少1层
+    //持续回合的buff，每次减少1层
     private static eBuffType[] roundBuffArray = {
         eBuffType.YiShang, eBuffType.SuiJia, eBuffType.XuRuo, eBuffType.ChenZhong, eBuffType.HunLuan,
         eBuffType.ShuFu, eBuffType.ChiHuan, eBuffType.YaYi, eBuffType.WuXing, eBuffType.SuoBing,
@@ -44,6 +44,8 @@ public class BuffControl
         {
             nowBuff = model;
             buffDic.Add(model.id, model);
+            //敌人行动时给予英雄的buff，到它下次行动时仍然有效：这个回合结束时不减少
+            model.isTrigger = unit.isHero && model.fromUnit != unit && Game.battleScene.actionCount > 0;
         }
         else
         {
@@ -88,13 +90,19 @@ public class BuffControl
 
     public void OnStageChanged(eStageType type)
     {
-        if (type == eStageType.ActionEndStart)
+        //英雄的在回合结束时（敌人行动之后）减少，敌人的在自己行动结束时
+        if (type == (unit.isHero ? eStageType.RoundEndStart : eStageType.ActionEndStart))
         {
             for (int i = 0; i < roundBuffArray.Length; i++)
             {
                 BuffModel model = GetBuff(roundBuffArray[i]);
                 if (model != null)
                 {
+                    if (model.isTrigger)
+                    {
+                        model.isTrigger = false;
+                        continue;
+                    }
                     BuffLevelReduce(model, 1);
                 }
             }
@@ -447,8 +455,16 @@ public class BuffControl
                 break;
 
             //——————————打出卡牌——————————
+            //下一张攻击牌造成双倍伤害：这张牌刚加入的攻击行动
             case eBuffType.CanBao:
-                unit.Act_OtherAttack(num, unit.GetTargetList(eTargetType.allOther));
+                foreach (ActModel act in Game.battleScene.actionList)
+                {
+                    if (act.fromUnit == unit && act.actType == eActType.attack && act.fromType == eFromType.card && !act.isTrigger)
+                    {
+                        act.value *= buff.getParam(0);
+                    }
+                }
+                RemoveBuff(buff);
                 break;
             case eBuffType.ZuiE:
             case eBuffType.ChengJie:

@@ -291,27 +291,19 @@ public class EquipControl
                 {
                     if (Game.sceneMgr.nowSceneTag == eSceneTag.box)
                     {
-                        //祈祷项链：不会再获得诅咒牌
-                        EquipModel prayEquip = GetEquip(406);
-                        if (prayEquip != null)
+                        List<int> curseList = new List<int>();
+                        foreach (TCard card in TableData.TCardData.Values)
                         {
-                            prayEquip.cell.AniTrigger();
-                        }
-                        else
-                        {
-                            List<int> curseList = new List<int>();
-                            foreach (TCard card in TableData.TCardData.Values)
+                            if (card.type == (int)eHeroCardType.ZuZhou && card.id % 10 == 1)
                             {
-                                if (card.type == (int)eHeroCardType.ZuZhou && card.id % 10 == 1)
-                                {
-                                    curseList.Add(card.id);
-                                }
+                                curseList.Add(card.id);
                             }
-                            List<int> getList = new List<int>();
-                            getList.Add(curseList[Random.Range(0, curseList.Count)]);
-                            Game.player.GetCardToOwnGroup(getList);
-                            equip.cell.AniTrigger();
                         }
+                        List<int> getList = new List<int>();
+                        getList.Add(curseList[Random.Range(0, curseList.Count)]);
+                        //祈祷项链拥有时不会获得（GetCardToOwnGroup）
+                        Game.player.GetCardToOwnGroup(getList);
+                        equip.cell.AniTrigger();
                     }
                 }
                 else

@@ -123,8 +123,22 @@ public class Player
     {
         for (int i = 0; i < cardIDList.Count; i++)
         {
-            ownCardList.Add(CardModel.Create(cardIDList[i]));
-            Game.lockCardModel.SetCardState(cardIDList[i], eCardLockState.open);
+            int cardID = cardIDList[i];
+            int type = TableData.TCardData[cardID].type;
+            //祈祷项链：不会再获得诅咒牌
+            if (type == (int)eHeroCardType.ZuZhou && equipControl.GetEquip(406) != null)
+            {
+                equipControl.GetEquip(406).cell.AniTrigger();
+                continue;
+            }
+            //星盘、灯笼：获得战术/能力牌时自动升级
+            if (cardID % 10 != ConfigData.cardMaxLv && ((type == (int)eHeroCardType.ZhanShu && equipControl.GetEquip(354) != null)
+                || (type == (int)eHeroCardType.NengLi && equipControl.GetEquip(355) != null)))
+            {
+                cardID++;
+            }
+            ownCardList.Add(CardModel.Create(cardID));
+            Game.lockCardModel.SetCardState(cardID, eCardLockState.open);
         }
         Game.optionData.SetLockCardData(Game.lockCardModel.ToStringData());
         Game.heroData.SetOwnCard(ownCardList);
@@ -183,6 +197,39 @@ public class Player
         Game.lockEquipModel.SetEquipState(equipID, eCardLockState.open);
         Game.optionData.SetLockEquipData(Game.lockEquipModel.ToStringData());
         Game.topUi.UpdateEquip();
+
+        //拾取时的效果
+        EquipModel equip = equipControl.GetEquip(equipID);
+        switch (equipID)
+        {
+            //饼干、罐头、龙之心：最大生命提升
+            case 218:
+            case 346:
+            case 401:
+                SetHpToSave(Game.heroData.nowHp + equip.getParam(0), Game.heroData.maxHp + equip.getParam(0));
+                break;
+            //诅咒手套：获得时，生命上限降低
+            case 349:
+                int maxHp = Game.heroData.maxHp - equip.getParam(1);
+                SetHpToSave(System.Math.Min(Game.heroData.nowHp, maxHp), maxHp);
+                break;
+            //金元宝：获得晶石
+            case 301:
+                ChangeGem(equip.getParam(0));
+                break;
+            //抛光石、海螺：随机升级攻击/防御牌
+            case 229:
+            case 230:
+                int cardType = (int)(equipID == 229 ? eHeroCardType.GongJi : eHeroCardType.FangYu);
+                List<CardModel> upList = ownCardList.FindAll(card => card.tableData.type == cardType && card.id % 10 != ConfigData.cardMaxLv);
+                for (int i = 0; i < equip.getParam(0) && upList.Count > 0; i++)
+                {
+                    CardModel upCard = upList[UnityEngine.Random.Range(0, upList.Count)];
+                    upList.Remove(upCard);
+                    UpLvCard(upCard.id);
+                }
+                break;
+        }
     }
 
     /// <summary>
