@@ -15,7 +15,12 @@ public static class GameRegistry
         Scene("MainScene", typeof(MainScene));
         Scene("HeroScene", typeof(HeroScene));
         Scene("StartScene", typeof(StartScene));
-        Scene("ShopScene", typeof(ShopScene));
+        // 移除卡牌的按钮和价格在removeObj下
+        EngineHost.RegisterScene("ShopScene", () =>
+        {
+            ShopScene shop = new GameObject("ShopScene").AddComponent<ShopScene>();
+            shop.prive_text.transform.SetParent(shop.removeObj.transform);
+        });
         Scene("FireScene", typeof(FireScene));
         Scene("EventScene", typeof(EventScene));
         Scene("BoxScene", typeof(BoxScene));
@@ -83,6 +88,12 @@ public static class GameRegistry
         EngineHost.SetWireCount(typeof(EventLayer), "textArray", 3);
         EngineHost.SetWireCount(typeof(EventLayer), "choosBtArray", 3);
         EngineHost.SetWireCount(typeof(AwardListLayer), "itemList", 6);
+
+        // 没有以TAG命名的字段时，带TAG的点击按下的按钮
+        Host.ButtonObjects["EventLayer.ChooseOne"] = layer => ((EventLayer)layer).choosBtArray[0].gameObject;
+        Host.ButtonObjects["EventLayer.ChooseTwo"] = layer => ((EventLayer)layer).choosBtArray[1].gameObject;
+        Host.ButtonObjects["EventLayer.ChooseThree"] = layer => ((EventLayer)layer).choosBtArray[2].gameObject;
+        Host.ButtonObjects["HeroCardControl.sure"] = control => ((HeroCardControl)control).selectCardMode.transform.FindChild("sure_bt").gameObject;
     }
 
     static void Scene(string name, Type script)
@@ -107,6 +118,7 @@ public static class GameRegistry
         control.cellDropCard.gameObject.AddComponent<CellDropCard>();
         control.cellEnergyBall.gameObject.AddComponent<CellEnergyBall>();
         control.cellActionEnd.gameObject.AddComponent<CellActionEnd>();
+        control.selectCardMode.SetActive(false);   // 选牌时才显示
         root.SetActive(true);
     }
 

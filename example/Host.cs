@@ -165,10 +165,11 @@ public class Host
         // 单元（卡牌、装备格、地图节点）的点击经由它唯一的按钮：按钮隐藏或不可用时点不到
         List<Button> buttons = script.GetType().GetFields(flags).Where(f => f.FieldType == typeof(Button))
             .Select(f => (Button)f.GetValue(script)).ToList();
-        if (tag == null && buttons.Count == 1 && buttons[0] != null
-            && (!buttons[0].gameObject.activeInHierarchy || !buttons[0].interactable))
+        // 带TAG的点击经由名为TAG的按钮（字段continue_Bt、removeObj……，或GameRegistry指明的）
+        GameObject pressed = tag != null ? ButtonObject(script, tag) : buttons.Count == 1 && buttons[0] != null ? buttons[0].gameObject : null;
+        if (pressed != null && (!pressed.activeInHierarchy || pressed.GetComponents<Component>().OfType<Button>().Any(b => !b.interactable)))
         {
-            Say(target + " cannot be clicked");
+            Say(target + (tag != null ? " " + tag : string.Empty) + " cannot be clicked");
             return;
         }
         // 按钮在检视面板里也可直接连到脚本的某个无参方法（如EventLayer的ChooseOne、CellCard的Click）
@@ -193,6 +194,24 @@ public class Host
             Debug.LogError(e.InnerException);
         }
         SayTip();
+    }
+
+    /// <summary>The object of the button that a click with TAG presses, where no field is named for the tag: by "Script.TAG".</summary>
+    public static readonly Dictionary<string, Func<MonoBehaviour, GameObject>> ButtonObjects = new Dictionary<string, Func<MonoBehaviour, GameObject>>();
+
+    static GameObject ButtonObject(MonoBehaviour script, string tag)
+    {
+        Func<MonoBehaviour, GameObject> named;
+        if (ButtonObjects.TryGetValue(script.GetType().Name + "." + tag, out named)) return named(script);
+        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            string name = field.Name.Replace("_", string.Empty).ToLower();
+            object value = field.GetValue(script);
+            if (name != tag.ToLower() + "bt" && name != tag.ToLower() + "obj") continue;
+            if (value is GameObject) return (GameObject)value;
+            if (value is Component) return ((Component)value).gameObject;
+        }
+        return null;
     }
 
     /// <summary>A tip that a refused click or play brings up goes away fast: it is said at once.</summary>

@@ -107,6 +107,7 @@ public class BattleTests
         Assert.Equal(0, Hero.shield);
         host.Run("play 11011 up");
         host.Run("click HeroCardControl sure");
+        host.Run("click HeroCardControl sure");   // 已经不在选牌中
         Assert.Equal(8, Hero.shield);
         Assert.Equal(3, Hero.handCardList.Count);
         Assert.Equal(new[] { 12081, 11011 }, Hero.throwCardList.Select(c => c.id));
@@ -143,6 +144,16 @@ public class BattleTests
         Assert.Equal(2, Game.battleScene.roundCount);
         Assert.Equal(4, Hero.nowEnergy);
         Assert.Equal(5, Hero.handCardList.Count);
+    }
+
+    [Fact]
+    public void TheLeaveButtonStaysHiddenInABattleUnderWayWhateverCloses()
+    {
+        Host host = Battle(1001);
+        host.Run("click TopUi set");
+        host.Run("click SetLayer close");
+        host.Run("click TopUi leave");
+        Assert.False(Open(eLayerTag.MapLayer));
     }
 
     [Fact]

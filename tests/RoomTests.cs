@@ -242,7 +242,7 @@ public class RoomTests
     public void TheShopRemovesACardAtAPriceThatRisesEachTime()
     {
         Host host = FromMap(eRoomType.shop, 300);
-        Assert.Contains("ShopScene/prive_text: 75", host.Show());
+        Assert.Contains("ShopScene/removeObj/prive_text: 75", host.Show());
         host.Run("click ShopScene remove");
         host.Run("click PlayCard#0");
         Assert.Contains("CardInfoLayer/title_text: 确认移除", host.Show());
@@ -251,13 +251,16 @@ public class RoomTests
         Assert.Equal(10, Game.player.ownCardList.Count);
         Assert.Equal(1, Game.heroData.removeCount);
         Assert.True(Game.heroData.GetShopData().isRemove);
+        host.Run("click ShopScene remove");   // 每个商店只移除一次：移除按钮已隐藏
+        Assert.Contains("layers: none", host.Show());
+        Assert.DoesNotContain("prive_text", host.Show());
 
         // 下一个房间也是商店：移除的价格涨了
         MapNodeModel next = Game.map.mapModel.mapNodeList.First(n => n.state == eMapNodeState.open && n.row == 1);
         next.type = eRoomType.shop;
         host.Run("click TopUi leave");
         host.Run("click CellMapNode#" + next.index);
-        Assert.Contains("ShopScene/prive_text: 100", host.Show());
+        Assert.Contains("ShopScene/removeObj/prive_text: 100", host.Show());
     }
 
     [Fact]

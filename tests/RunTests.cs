@@ -71,6 +71,20 @@ public class RunTests
     }
 
     [Fact]
+    public void AClickIsRefusedWhenTheButtonItPressesIsHidden()
+    {
+        StringWriter output = new StringWriter();
+        Host host = new Host(TestHost.NewDir(), output);
+        host.Run("click MainScene continue");   // 没有存档：继续按钮隐藏
+        host.Run("click MainScene start");
+        host.Run("click HeroScene upModel");   // 没有通关过：突破按钮隐藏
+        host.Run("click HeroScene choose");
+        Assert.Contains("MainScene continue cannot be clicked", output.ToString());
+        Assert.Contains("HeroScene upModel cannot be clicked", output.ToString());
+        Assert.Equal(0, Game.heroData.upLevel);
+    }
+
+    [Fact]
     public void AMapNodeEntersItsRoom()
     {
         Host host = TestHost.NewRun();

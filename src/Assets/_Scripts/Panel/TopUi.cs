@@ -62,8 +62,9 @@ public class TopUi : MonoBehaviour {
     canvas.worldCamera = Camera.main;
   }
 
+  //从地图进入、还没有完成的房间里不显示
   public void ShowLeaveBt() {
-    leave_bt.gameObject.SetActive(true);
+    leave_bt.gameObject.SetActive(Game.heroData.isFinishRoom != 0 || Game.heroData.chooseIndex < 0);
   }
 
   public void HideLeaveBt() {
