@@ -32,7 +32,7 @@ public static class GameRegistry
             Type script = typeof(Game).Assembly.GetType(tag.ToString());
             if (script == null) continue;
             eLayerTag layerTag = tag;
-            EngineHost.RegisterPrefab("layer/" + tag, () => EngineHost.NewPrefabObject(tag.ToString(), script),
+            EngineHost.RegisterPrefab("layer/" + tag, () => Layer(EngineHost.NewPrefabObject(tag.ToString(), script)),
                 go => ((BaseLayer)go.GetComponent(script)).layerTag = layerTag);
         }
 
@@ -54,7 +54,12 @@ public static class GameRegistry
         });
         Prefab("ui/cell/equip_cell", typeof(EquipCell));
         Prefab("ui/cell/buff_cell", typeof(BuffCell));
-        Prefab("ui/cell/ChooseEquipCell", typeof(ChooseEquipCell));
+        EngineHost.RegisterPrefab("ui/cell/ChooseEquipCell", () =>
+        {
+            GameObject cell = EngineHost.NewPrefabObject("ChooseEquipCell", typeof(ChooseEquipCell));
+            cell.GetComponent<ChooseEquipCell>().group = cell.AddComponent<CanvasGroup>();   // 格子自己的CanvasGroup
+            return cell;
+        });
         Prefab("ui/cell/Cell_SmallLine", typeof(Image));
         Prefab("ui/cell/Cell_MapNode", typeof(CellMapNode));
         Prefab("ui/cell/Cell_MapLine", typeof(CellMapLine));
@@ -96,6 +101,23 @@ public static class GameRegistry
         Host.ButtonObjects["HeroCardControl.sure"] = control => ((HeroCardControl)control).selectCardMode.transform.FindChild("sure_bt").gameObject;
     }
 
+    /// <summary>What a layer prefab holds beyond its wired fields.</summary>
+    static GameObject Layer(GameObject layer)
+    {
+        // 事件的选项按钮：鼠标移入/移出时发出第几个选项
+        EventLayer eventLayer = layer.GetComponent<EventLayer>();
+        for (int i = 0; eventLayer != null && i < eventLayer.choosBtArray.Length; i++)
+        {
+            eventLayer.choosBtArray[i].gameObject.AddComponent<TouchCell>().index = i;
+        }
+        // 图鉴的卡牌、装备在滚动视图的content下
+        CardBookLayer cardBook = layer.GetComponent<CardBookLayer>();
+        if (cardBook != null) cardBook.board_img.transform.SetParent(cardBook.content.transform);
+        EquipBookLayer equipBook = layer.GetComponent<EquipBookLayer>();
+        if (equipBook != null) equipBook.board_img.transform.SetParent(equipBook.content.transform);
+        return layer;
+    }
+
     static void Scene(string name, Type script)
     {
         EngineHost.RegisterScene(name, () => new GameObject(name).AddComponent(script));
@@ -128,7 +150,10 @@ public static class GameRegistry
         GameObject game = new GameObject("Game");
         game.AddComponent<Game>();
         Child(game, "Main Camera", typeof(Camera)).tag = "MainCamera";
-        Child(game, "LayerRoot", typeof(LayerRoot));
+        // 画布在LayerRoot上：窗口随它缩放
+        LayerRoot layerRoot = Child(game, "LayerRoot", typeof(LayerRoot)).GetComponent<LayerRoot>();
+        UnityEngine.Object.Destroy(layerRoot.theCanvas.gameObject);
+        layerRoot.theCanvas = layerRoot.gameObject.AddComponent<Canvas>();
         Child(game, "TopUi", typeof(TopUi));
         Child(game, "TipsCell", typeof(TipsCell));
         Child(game, "Fade", typeof(Image), typeof(Fade));

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -27,6 +28,7 @@ public class Host
         EngineHost.Reset();
         Directory.CreateDirectory(saveDir);
         EngineHost.PersistentDataPath = saveDir;
+        EngineHost.CameraCanvasScale = 1f / ConfigData.UNIT_RATIO;
         UnityEngine.Random.InitState(seed);
         // 每次启动都是新的进程：表格重新读入
         foreach (FieldInfo table in typeof(TableData).GetFields(BindingFlags.Public | BindingFlags.Static))
@@ -89,6 +91,15 @@ public class Host
                 Play(words[1], words[2]);
                 Settle();
                 break;
+            case "point":
+                Point(words.Length > 1 ? words[1] : null);
+                Wait(SettleSeconds);
+                break;
+            case "scroll":
+                if (words.Length < 2) { Say("usage: scroll DY"); break; }
+                Scroll(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+                Wait(SettleSeconds);
+                break;
             case "wait":
                 Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                 break;
@@ -99,7 +110,7 @@ public class Host
                 EngineHost.QuitRequested = true;
                 break;
             default:
-                Say("unknown command: " + words[0] + " (click, play, wait, show, quit)");
+                Say("unknown command: " + words[0] + " (click, play, point, scroll, wait, show, quit)");
                 break;
         }
         return !Quit;
@@ -146,21 +157,8 @@ public class Host
     /// <summary>click NAME[#N] [TAG]: presses the button wired to NAME's method TAG or OnButtonClick(TAG); without TAG OnButtonClick(), OnClick() or Click().</summary>
     public void Click(string target, string tag)
     {
-        string name = target;
-        int index = -1;
-        int hash = target.IndexOf('#');
-        if (hash >= 0)
-        {
-            name = target.Substring(0, hash);
-            index = int.Parse(target.Substring(hash + 1));
-        }
-        List<MonoBehaviour> found = Find(name);
-        if (found.Count == 0 || index >= found.Count)
-        {
-            Say("no active " + target);
-            return;
-        }
-        MonoBehaviour script = index >= 0 ? found[index] : found[found.Count - 1];
+        MonoBehaviour script = Target(target);
+        if (script == null) return;
         BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         // 单元（卡牌、装备格、地图节点）的点击经由它唯一的按钮：按钮隐藏或不可用时点不到
         List<Button> buttons = script.GetType().GetFields(flags).Where(f => f.FieldType == typeof(Button))
@@ -181,7 +179,7 @@ public class Host
               ?? script.GetType().GetMethod("Click", flags, null, Type.EmptyTypes, null));
         if (method == null)
         {
-            Say(name + " has no button" + (tag != null ? " " + tag : string.Empty));
+            Say(script.GetType().Name + " has no button" + (tag != null ? " " + tag : string.Empty));
             return;
         }
         try
@@ -194,6 +192,63 @@ public class Host
             Debug.LogError(e.InnerException);
         }
         SayTip();
+    }
+
+    /// <summary>NAME[#N]: the N-th active object holding the script NAME (the topmost by default).</summary>
+    MonoBehaviour Target(string target)
+    {
+        string name = target;
+        int index = -1;
+        int hash = target.IndexOf('#');
+        if (hash >= 0)
+        {
+            name = target.Substring(0, hash);
+            index = int.Parse(target.Substring(hash + 1));
+        }
+        List<MonoBehaviour> found = Find(name);
+        if (found.Count == 0 || index >= found.Count)
+        {
+            Say("no active " + target);
+            return null;
+        }
+        return index >= 0 ? found[index] : found[found.Count - 1];
+    }
+
+    GameObject pointed;
+
+    /// <summary>point [NAME[#N]]: the pointer leaves what it was on (PointerExit) and, with a target, enters it (PointerEnter).</summary>
+    public void Point(string target)
+    {
+        MonoBehaviour script = target != null ? Target(target) : null;
+        if (target != null && script == null) return;
+        if (pointed != null) Pointer(pointed, EventTriggerType.PointerExit, "PointExit");
+        pointed = script != null ? script.gameObject : null;
+        if (pointed != null) Pointer(pointed, EventTriggerType.PointerEnter, "PointEnter");
+    }
+
+    // 物体和它下面的EventTrigger的该类条目，或物体上脚本的公开方法PointEnter()/PointExit()
+    static void Pointer(GameObject go, EventTriggerType type, string method)
+    {
+        foreach (GameObject under in Walk(go.transform).ToList()) EngineHost.FirePointer(under, type, new PointerEventData());
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo call = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase, null, Type.EmptyTypes, null);
+            if (call != null) call.Invoke(mb, null);
+        }
+    }
+
+    /// <summary>scroll DY: moves the topmost open layer's scroll content up by DY UI units, as the mouse wheel does.</summary>
+    public void Scroll(float dy)
+    {
+        BaseLayer layer = Game.layerRoot.layerDict.Values.Where(l => l.isShow).OrderBy(l => l.layerNum).LastOrDefault();
+        FieldInfo content = layer != null ? layer.GetType().GetField("content") : null;
+        if (content == null)
+        {
+            Say("no scroll view");
+            return;
+        }
+        Transform t = ((GameObject)content.GetValue(layer)).transform;
+        t.localPosition = t.localPosition + new Vector3(0, dy, 0);
     }
 
     /// <summary>The object of the button that a click with TAG presses, where no field is named for the tag: by "Script.TAG".</summary>
@@ -297,6 +352,7 @@ public class Host
         sb.AppendLine("layers: " + (layers.Count > 0 ? string.Join(", ", layers) : "none"));
         foreach (GameObject go in DrawOrder())
         {
+            if (Faded(go)) continue;
             Text text = go.GetComponents<Component>().OfType<Text>().FirstOrDefault();
             if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
             {
@@ -304,5 +360,15 @@ public class Host
             }
         }
         return sb.ToString().TrimEnd();
+    }
+
+    /// <summary>Under a CanvasGroup at alpha 0: not seen.</summary>
+    static bool Faded(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            if (t.gameObject.GetComponents<Component>().OfType<CanvasGroup>().Any(g => g.alpha == 0)) return true;
+        }
+        return false;
     }
 }

@@ -11,8 +11,19 @@ namespace UnityEngine
 
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
+		RenderMode mode;
 		public Camera worldCamera;
+
+		/// <summary>A canvas put on the camera is scaled so that its UI units fit the camera's world units (EngineHost.CameraCanvasScale).</summary>
+		public RenderMode renderMode
+		{
+			get { return mode; }
+			set
+			{
+				mode = value;
+				if (value == RenderMode.ScreenSpaceCamera) transform.localScale = Vector3.one * EngineHost.CameraCanvasScale;
+			}
+		}
 	}
 
 	public class CanvasGroup : Behaviour

@@ -53,6 +53,9 @@ namespace UnityEngine
 		/// <summary>Application.persistentDataPath (default: the working directory).</summary>
 		public static string PersistentDataPath = Directory.GetCurrentDirectory();
 
+		/// <summary>The scale of a canvas put on the camera: world units per UI unit.</summary>
+		public static float CameraCanvasScale = 1;
+
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested;
 

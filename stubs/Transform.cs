@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Transform, RectTransform): the object tree, sibling order and plain positions
-// (world position = parent's world position + localPosition; scale and rotation do not carry to children).
+// (world position = parent's world position + localPosition times the parents' scale; rotation does not carry to children).
 using System;
 using System.Collections.Generic;
 
@@ -19,8 +19,17 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentTransform == null ? local : parentTransform.position + local; }
-			set { local = parentTransform == null ? value : value - parentTransform.position; }
+			get { return parentTransform == null ? local : parentTransform.position + Scaled(local, parentTransform.worldScale, false); }
+			set { local = parentTransform == null ? value : Scaled(value - parentTransform.position, parentTransform.worldScale, true); }
+		}
+
+		// its own localScale times its parents'
+		Vector3 worldScale { get { return parentTransform == null ? scale : Scaled(scale, parentTransform.worldScale, false); } }
+
+		static Vector3 Scaled(Vector3 v, Vector3 s, bool divide)
+		{
+			return divide ? new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z)
+				: new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
 		}
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }

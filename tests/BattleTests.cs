@@ -50,6 +50,10 @@ public class BattleTests
         Assert.Contains("cellEnergyBall/energy_text: 4/4", screen);
         Assert.Contains("cellGetCard/cardNum_text: 6", screen);
         Assert.Equal(5, Hero.handCardList.Count);
+        host.Run("point UnitUiInfo#1");
+        Assert.Contains("buffInfo_cell/des_text: 敌人打算", host.Show());
+        host.Run("point");
+        Assert.DoesNotContain("buffInfo_cell", host.Show());
 
         for (int turn = 0; turn < 10 && Game.battleScene.BattleEnd == 0; turn++)
         {

@@ -16,9 +16,12 @@ public class BookTests
         host.Run("click MainScene card");
         string book = host.Show();
         Assert.Contains("layers: CardBookLayer", book);
-        Assert.Contains("name_text: 酷烈·猛击\nGame/LayerRoot/CardBookLayer/board_img/PlayCard/effect_text: 造成", book);
-        Assert.Contains("name_text: 狠厉·剿劈\nGame/LayerRoot/CardBookLayer/board_img/PlayCard/effect_text: ???", book);
+        Assert.Contains("name_text: 酷烈·猛击\nGame/LayerRoot/CardBookLayer/content/board_img/PlayCard/effect_text: 造成", book);
+        Assert.Contains("name_text: 狠厉·剿劈\nGame/LayerRoot/CardBookLayer/content/board_img/PlayCard/effect_text: ???", book);
         Assert.Contains("name_text: 未知", book);
+        Assert.Equal(15, TestHost.Count(book, "CardBookLayer/content/board_img/PlayCard/name_text"));   // 屏幕上的3行
+        host.Run("scroll 800");
+        Assert.Equal(20, TestHost.Count(host.Show(), "CardBookLayer/content/board_img/PlayCard/name_text"));
 
         host.Run("click PlayCard#" + BookCard(11021));
         Assert.Contains("CardInfoLayer/board_img/PlayCard/infoTextArray0: 易伤：", host.Show());
@@ -29,6 +32,7 @@ public class BookTests
         host.Run("click CardInfoLayer cancel");
 
         host.Run("click CardBookLayer zhuangtai");
+        Assert.Equal(4, TestHost.Count(host.Show(), "CardBookLayer/content/board_img/PlayCard/name_text"));
         Assert.Equal(new[] { 15031, 15051, 15071, 15081 }, BookCards().Take(4).Select(c => c.cardModel.id));
         Assert.Equal("未知", BookCards()[0].name_text.text);
         host.Run("click CardBookLayer zuzhou");
@@ -66,15 +70,15 @@ public class BookTests
         // 奖励里见过的装备（EquipAwardLayer也这样记下）
         Game.lockEquipModel.SetEquipState(202, eCardLockState.unkonw);
         host.Run("click MainScene equip");
-        Assert.Contains("EquipBookLayer/board_img/ChooseEquipCell/name_text: 未知", host.Show());
-        Assert.Contains("ChooseEquipCell/name_text: 笨重头盔\nGame/LayerRoot/EquipBookLayer/board_img/ChooseEquipCell/des_text: ???", host.Show());
+        Assert.Contains("EquipBookLayer/content/board_img/ChooseEquipCell/name_text: 未知", host.Show());
+        Assert.Contains("ChooseEquipCell/name_text: 笨重头盔\nGame/LayerRoot/EquipBookLayer/content/board_img/ChooseEquipCell/des_text: ???", host.Show());
         Assert.All(BookEquips(), e => Assert.Equal(2, e.tableData.type));
         host.Run("click EquipBookLayer xiyou");
         Assert.Equal(3, BookEquips()[0].tableData.type);
         host.Run("click EquipBookLayer shouling");
         Assert.Equal(4, BookEquips()[0].tableData.type);
         host.Run("click EquipBookLayer teshu");
-        Assert.Contains("ChooseEquipCell/name_text: 战旗\nGame/LayerRoot/EquipBookLayer/board_img/ChooseEquipCell/des_text: 每有1名", host.Show());
+        Assert.Contains("ChooseEquipCell/name_text: 战旗\nGame/LayerRoot/EquipBookLayer/content/board_img/ChooseEquipCell/des_text: 每有1名", host.Show());
 
         host.Run("click ChooseEquipCell#0");
         Assert.Contains("EquipInfoLayer/infoCell/name_text: 战旗", host.Show());
@@ -188,7 +192,7 @@ public class BookTests
     // 图鉴里的卡牌，按摆放顺序（换页后多出的旧卡牌排在最后，透明）
     static List<PlayCard> BookCards()
     {
-        return Host.Find("PlayCard").Cast<PlayCard>().Where(c => c.transform.parent.parent.name == "CardBookLayer").ToList();
+        return Host.Find("PlayCard").Cast<PlayCard>().Where(c => c.transform.parent.parent.parent.name == "CardBookLayer").ToList();
     }
 
     static int BookCard(int id)
@@ -198,7 +202,7 @@ public class BookTests
 
     static List<ChooseEquipCell> BookEquips()
     {
-        return Host.Find("ChooseEquipCell").Cast<ChooseEquipCell>().Where(e => e.transform.parent.parent.name == "EquipBookLayer").ToList();
+        return Host.Find("ChooseEquipCell").Cast<ChooseEquipCell>().Where(e => e.transform.parent.parent.parent.name == "EquipBookLayer").ToList();
     }
 
     // 图鉴里显示的状态：未解锁只显示“未知”，见过的显示名字不显示效果

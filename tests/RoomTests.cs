@@ -65,6 +65,18 @@ public class RoomTests
     }
 
     [Fact]
+    public void PointingAtAnEventOptionThatGivesACardShowsTheCard()
+    {
+        Host host = SavedEvent(202);
+        host.Run("point TouchCell#0");
+        Assert.DoesNotContain("Cell_Card", host.Show());
+        host.Run("point TouchCell#1");
+        Assert.Contains("EventLayer/choosBtArray1/Cell_Card/name_text: 疲惫", host.Show());
+        host.Run("point");
+        Assert.DoesNotContain("Cell_Card", host.Show());
+    }
+
+    [Fact]
     public void AnEventOptionTradesHpForGems()
     {
         Host host = SavedEvent(201);

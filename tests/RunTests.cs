@@ -1,16 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class RunTests
 {
-    static int Count(string screen, string path)
-    {
-        return Regex.Matches(screen, Regex.Escape(path)).Count;
-    }
-
     [Fact]
     public void ANewRunReachesTheStartRoomWithTheHerosDeck()
     {
@@ -27,9 +21,11 @@ public class RunTests
         Assert.Contains("Game/TopUi/gem_text: 120", screen);
         Assert.Contains("Game/TopUi/cardNum_text: 11", screen);
         Assert.Contains("StartScene/word_text: " + Tools.GetContent(404), screen);
+        host.Run("point EquipCell");
+        Assert.Contains("TopUi/equipInfo/name_text: 战旗", host.Show());
 
         host.Run("click TopUi deck");
-        Assert.Equal(11, Count(host.Show(), "CardListLayer/board_img/PlayCard/name_text"));
+        Assert.Equal(11, TestHost.Count(host.Show(), "CardListLayer/board_img/PlayCard/name_text"));
         host.Run("click PlayCard#5");
         Assert.Contains("CardInfoLayer/board_img/PlayCard/name_text: " + TableData.TCardData[11021].name, host.Show());
         host.Run("click CardInfoLayer cancel");
@@ -60,7 +56,7 @@ public class RunTests
 
         host.Run("click StartScene award");
         host.Run("click TeachLayer next");
-        Assert.Equal(3, Count(host.Show(), "AwardLayer/board/PlayCard/name_text"));
+        Assert.Equal(3, TestHost.Count(host.Show(), "AwardLayer/board/PlayCard/name_text"));
         host.Run("click PlayCard#1");
         int card = ((AwardLayer)Game.layerRoot.GetLayer(eLayerTag.AwardLayer)).cardList[1].cardModel.id;
         host.Run("click AwardLayer sure");

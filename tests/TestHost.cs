@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,6 +11,12 @@ public static class TestHost
     public static string NewDir()
     {
         return Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
+    }
+
+    /// <summary>How many times a path stands in a screen that show printed.</summary>
+    public static int Count(string screen, string path)
+    {
+        return Regex.Matches(screen, Regex.Escape(path)).Count;
     }
 
     public static Host Boot(string saveDir = null)
