@@ -4,9 +4,7 @@ namespace UnityEngine
 {
 	public enum RenderMode
 	{
-		ScreenSpaceOverlay,
 		ScreenSpaceCamera,
-		WorldSpace,
 	}
 
 	public class Canvas : Behaviour
@@ -52,8 +50,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
-		public float volume = 1;
 		bool playing;
 
 		public bool isPlaying { get { return playing; } }

@@ -38,7 +38,6 @@ namespace DG.Tweening
 
 	public enum LoopType
 	{
-		Restart,
 		Yoyo,
 	}
 
@@ -51,8 +50,7 @@ namespace DG.Tweening
 	{
 		internal object target;
 		internal float delay;
-		internal int loops = 1;
-		internal LoopType loopType;
+		internal bool loops;
 		internal bool relative;
 		internal Ease ease;
 		internal TweenCallback onComplete;
@@ -130,9 +128,6 @@ namespace DG.Tweening
 
 		void Apply(float t) { setter(startValue + (endValue - startValue) * t); }
 
-		/// <summary>Whether the last loop ends back at the start (an even number of Yoyo loops).</summary>
-		bool EndsAtStart { get { return loopType == LoopType.Yoyo && loops > 0 && loops % 2 == 0; } }
-
 		internal override float Advance(float dt)
 		{
 			if (TargetGone)
@@ -142,15 +137,15 @@ namespace DG.Tweening
 			}
 			if (!PastDelay(ref dt)) return -1;
 			position += dt;
-			if (loops >= 0 && position >= duration * loops)
+			if (!loops && position >= duration)
 			{
-				Apply(EndsAtStart ? 0 : 1);
+				Apply(1);
 				Finish();
-				return position - duration * loops;
+				return position - duration;
 			}
 			int loop = duration > 0 ? (int)(position / duration) : 0;
 			float t = duration > 0 ? (position - loop * duration) / duration : 1;
-			Apply(loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - t : t);
+			Apply(loop % 2 == 1 ? 1 - t : t);
 			return -1;
 		}
 
@@ -162,7 +157,7 @@ namespace DG.Tweening
 				started = true;
 				OnStart();
 			}
-			Apply(EndsAtStart ? 0 : 1);
+			Apply(1);
 			Finish();
 		}
 	}
@@ -273,8 +268,8 @@ namespace DG.Tweening
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
 
-		/// <summary>loops -1 repeats for ever; Yoyo goes back and forth, Restart starts each loop over.</summary>
-		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; t.loopType = loopType; return t; }
+		/// <summary>Only SetLoops(-1, LoopType.Yoyo) is called: back and forth for ever.</summary>
+		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = true; return t; }
 
 		/// <summary>The end value is added to the start value.</summary>
 		public static T SetRelative<T>(this T t) where T : Tween { t.relative = true; return t; }
@@ -355,14 +350,13 @@ namespace DG.Tweening
 	}
 
 	/// <summary>
-	/// The inspector-made animation component: one animation, found by its id, that lasts its duration and then
-	/// calls onComplete. What it moves or fades is inspector data that no asset provides here, so only its time and its
+	/// The inspector-made animation component: one animation, found by its id, that lasts a second and then
+	/// calls onComplete. What it moves or fades is inspector data that no asset provides here, so only its id and its
 	/// event are kept (the host's prefab setup sets them).
 	/// </summary>
 	public class DOTweenAnimation : Behaviour
 	{
 		public string id = "";
-		public float duration = 1;
 		public UnityEngine.Events.UnityEvent onComplete = new UnityEngine.Events.UnityEvent();
 
 		/// <summary>Plays again from the start the animations of this object that have that id.</summary>
@@ -372,7 +366,7 @@ namespace DG.Tweening
 			{
 				if (animation.id != id) continue;
 				DOTween.Kill(animation);
-				Tweener.Of(animation, () => 0f, t => { }, 1f, animation.duration).OnComplete(animation.onComplete.Invoke);
+				Tweener.Of(animation, () => 0f, t => { }, 1f, 1f).OnComplete(animation.onComplete.Invoke);
 			}
 		}
 	}

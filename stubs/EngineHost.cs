@@ -79,7 +79,6 @@ namespace UnityEngine
 			mousePosition = Vector3.zero;
 			mousePressed = mouseDown = mouseUp = mouseWasPressed = false;
 			clock = 0;
-			Time.time = 0;
 			Time.deltaTime = 0;
 			Time.timeScale = 1;
 			PersistentDataPath = Directory.GetCurrentDirectory();
@@ -168,7 +167,6 @@ namespace UnityEngine
 		{
 			Time.deltaTime = dt * Time.timeScale;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
 			mouseDown = mousePressed && !mouseWasPressed;
 			mouseUp = !mousePressed && mouseWasPressed;
 			mouseWasPressed = mousePressed;

@@ -25,8 +25,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke(T0 arg0)
 		{
@@ -41,9 +39,6 @@ namespace UnityEngine.EventSystems
 	{
 		PointerEnter = 0,
 		PointerExit = 1,
-		PointerDown = 2,
-		PointerUp = 3,
-		PointerClick = 4,
 	}
 
 	public class BaseEventData
@@ -79,7 +74,7 @@ namespace UnityEngine.EventSystems
 
 		public class Entry
 		{
-			public EventTriggerType eventID = EventTriggerType.PointerClick;
+			public EventTriggerType eventID;
 			public TriggerEvent callback = new TriggerEvent();
 		}
 

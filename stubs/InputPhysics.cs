@@ -53,10 +53,9 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public Vector2 offset;
 	}
 
-	/// <summary>A box centred on its object's position plus offset; size defaults to 1 x 1 (world units), as in Unity.</summary>
+	/// <summary>A box centred on its object's position; size defaults to 1 x 1 (world units), as in Unity.</summary>
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = Vector2.one;
@@ -82,7 +81,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				foreach (BoxCollider2D box in go.GetComponents<BoxCollider2D>())
 				{
-					Vector2 centre = (Vector2)go.transform.position + box.offset;
+					Vector2 centre = (Vector2)go.transform.position;
 					if (box.enabled && System.Math.Abs(origin.x - centre.x) <= box.size.x / 2 && System.Math.Abs(origin.y - centre.y) <= box.size.y / 2)
 					{
 						hits.Add(new RaycastHit2D { collider = box });

@@ -135,6 +135,5 @@ namespace UnityEngine
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 
 		/// <summary>A float from min to max, both inclusive.</summary>
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}
 }

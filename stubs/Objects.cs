@@ -165,19 +165,16 @@ namespace UnityEngine
 	/// <summary>
 	/// A script. The engine calls its (any access) Awake, Start, Update and OnDestroy by name: Awake when it is added to
 	/// an active object or its object is first activated, Start before its first Update, Update every frame while it is
-	/// enabled and active in the hierarchy, OnDestroy when it goes. Invoke and InvokeRepeating run on game time.
+	/// enabled and active in the hierarchy, OnDestroy when it goes. InvokeRepeating runs on game time.
 	/// </summary>
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool awoken;
 		[NonSerialized] internal bool started;
 
-		public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, 0); }
-
 		/// <summary>Calls the method after time seconds, then every repeatRate seconds (a rate of 0 calls it once).</summary>
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
 
 		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
 	}
 }

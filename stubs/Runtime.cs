@@ -12,13 +12,10 @@ namespace UnityEngine
 		/// <summary>The host's frame step times timeScale (EngineHost.Step sets it).</summary>
 		public static float deltaTime { get; internal set; }
 
-		/// <summary>Game time since EngineHost.Reset (scaled).</summary>
-		public static float time { get; internal set; }
-
 		public static float timeScale { get; set; } = 1;
 	}
 
-	/// <summary>Quiet: only errors are written (to standard error).</summary>
+	/// <summary>Log and LogError both write to standard error.</summary>
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }

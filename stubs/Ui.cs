@@ -4,14 +4,7 @@ namespace UnityEngine
 	public enum TextAnchor
 	{
 		UpperLeft,
-		UpperCenter,
-		UpperRight,
-		MiddleLeft,
 		MiddleCenter,
-		MiddleRight,
-		LowerLeft,
-		LowerCenter,
-		LowerRight,
 	}
 }
 

@@ -310,11 +310,7 @@ public class RoomTests
     public void TheTreasureBoxGivesAChoiceOfEquipmentAndStaysOpen()
     {
         string dir = TestHost.NewDir();
-        Host host = TestHost.NewRun(dir);
-        Game.map.mapModel.mapNodeList[0].type = eRoomType.box;
-        Game.heroData.SetMapData(Game.map.mapModel);
-        host.Run("click TopUi leave");
-        host.Run("click CellMapNode#0");
+        Host host = FromMap(eRoomType.box, dir: dir);
         Assert.Contains("scene: BoxScene", host.Show());
         host.Run("click BoxScene box");
         Assert.Contains("AwardListLayer/itemList0/word_text: 选择一件宝物", host.Show());

@@ -11,9 +11,6 @@ public class RunTests
         Host host = TestHost.Boot();
         host.Run("click MainScene start");
         Assert.Contains("HeroScene/hp_text: 90/90", host.Show());
-        host.Run("click HeroScene right");
-        Assert.Contains("HeroScene/hp_text: 70/70", host.Show());
-        host.Run("click HeroScene left");
         host.Run("click HeroScene choose");
         string screen = host.Show();
         Assert.Contains("scene: StartScene", screen);

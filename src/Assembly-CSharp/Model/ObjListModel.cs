@@ -1,14 +1,6 @@
-using System.Collections.Generic;
-
+/// <summary>
+/// 宝箱、营地场景的物品列表（场景只声明了这个字段）
+/// </summary>
 public class ObjListModel : BaseModel
 {
-    public List<ShopObjModel> objList;
-
-    public static ObjListModel Create()
-    {
-        return new ObjListModel()
-        {
-            objList = new List<ShopObjModel>(),
-        };
-    }
 }

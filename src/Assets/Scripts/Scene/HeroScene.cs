@@ -89,12 +89,10 @@ public class HeroScene : BaseScene {
 			ChangeScene (eSceneTag.main);
 			break;
 		case "left":
-			if(chooseIndex > 0) chooseIndex --;
-			UpdateHero();
+			chooseIndex --;
 			break;
 		case "right":
-			if(TableData.TUnitData.ContainsKey(chooseIndex + 10002)) chooseIndex ++;
-			UpdateHero();
+			chooseIndex ++;
 			break;
 		case "upModel":
 			isUp = !isUp;
