@@ -9,18 +9,12 @@ namespace UnityEngine
 
 	public class Canvas : Behaviour
 	{
-		RenderMode mode;
 		public Camera worldCamera;
 
 		/// <summary>A canvas put on the camera is scaled so that its UI units fit the camera's world units (EngineHost.CameraCanvasScale).</summary>
 		public RenderMode renderMode
 		{
-			get { return mode; }
-			set
-			{
-				mode = value;
-				if (value == RenderMode.ScreenSpaceCamera) transform.localScale = Vector3.one * EngineHost.CameraCanvasScale;
-			}
+			set { if (value == RenderMode.ScreenSpaceCamera) transform.localScale = Vector3.one * EngineHost.CameraCanvasScale; }
 		}
 	}
 
