@@ -64,9 +64,10 @@ public static class GameRegistry
         Prefab("ui/cell/Cell_MapNode", typeof(CellMapNode));
         Prefab("ui/cell/Cell_MapLine", typeof(CellMapLine));
         Prefab("ui/normal/cardBack", typeof(Image));
-        EngineHost.RegisterPrefab("heroUnitObj", () => EngineHost.NewPrefabObject("heroUnitObj", typeof(HeroUnit)),
+        // 单位的UI（血条、意图、buff）自己的CanvasGroup，沉睡、死亡时淡出
+        EngineHost.RegisterPrefab("heroUnitObj", () => Unit(EngineHost.NewPrefabObject("heroUnitObj", typeof(HeroUnit))),
             go => go.GetComponent<HeroUnit>().isHero = true);
-        Prefab("enemyUnitObj", typeof(EnemyUnit));
+        EngineHost.RegisterPrefab("enemyUnitObj", () => Unit(EngineHost.NewPrefabObject("enemyUnitObj", typeof(EnemyUnit))));
         Prefab("actAni/hitEffect", typeof(HitEffect));
         Prefab("actAni/buff_ani", typeof(BuffAni));
         Prefab("actAni/defence_ani_1", typeof(ActAnimation));
@@ -98,6 +99,7 @@ public static class GameRegistry
         Host.ButtonObjects["EventLayer.ChooseOne"] = layer => ((EventLayer)layer).choosBtArray[0].gameObject;
         Host.ButtonObjects["EventLayer.ChooseTwo"] = layer => ((EventLayer)layer).choosBtArray[1].gameObject;
         Host.ButtonObjects["EventLayer.ChooseThree"] = layer => ((EventLayer)layer).choosBtArray[2].gameObject;
+        Host.ButtonObjects["MainScene.info"] = scene => ((MainScene)scene).restart_Bt.gameObject;
         Host.ButtonObjects["HeroCardControl.sure"] = control => ((HeroCardControl)control).selectCardMode.transform.FindChild("sure_bt").gameObject;
     }
 
@@ -121,6 +123,13 @@ public static class GameRegistry
     static void Scene(string name, Type script)
     {
         EngineHost.RegisterScene(name, () => new GameObject(name).AddComponent(script));
+    }
+
+    static GameObject Unit(GameObject unit)
+    {
+        UnitUiInfo uiInfo = unit.GetComponent<BattleUnit>().uiInfo;
+        uiInfo.canvasGroup = uiInfo.gameObject.AddComponent<CanvasGroup>();
+        return unit;
     }
 
     static void Prefab(string path, params Type[] scripts)

@@ -161,6 +161,21 @@ public class BattleTests
     }
 
     [Fact]
+    public void AShopThatAnUnknownRoomBecameShowsItsLeaveButton()
+    {
+        string dir = TestHost.NewDir();
+        TestHost.NewRun(dir);
+        Game.heroData.chooseIndex = 2;
+        Game.heroData.isFinishRoom = 0;
+        Game.heroData.SetRoomType((int)eRoomType.shop);
+        Game.heroData.Save();
+        Host host = TestHost.Boot(dir);
+        host.Run("click MainScene continue");
+        host.Run("click TopUi leave");
+        Assert.True(Open(eLayerTag.MapLayer));
+    }
+
+    [Fact]
     public void ALostBattleOpensTheEndAndThenTheMainMenu()
     {
         Host host = Battle(1001, () => Game.player.ChangeHp(5 - Game.heroData.nowHp));

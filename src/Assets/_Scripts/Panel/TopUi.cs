@@ -62,9 +62,9 @@ public class TopUi : MonoBehaviour {
     canvas.worldCamera = Camera.main;
   }
 
-  //从地图进入、还没有完成的房间里不显示
+  //从地图进入、还没有完成的战斗和事件里不显示；商店、宝箱、篝火一进入就显示
   public void ShowLeaveBt() {
-    leave_bt.gameObject.SetActive(Game.heroData.isFinishRoom != 0 || Game.heroData.chooseIndex < 0);
+    leave_bt.gameObject.SetActive(Game.heroData.isFinishRoom != 0 || Game.heroData.chooseIndex < 0 || Game.heroData.roomType >= (int)eRoomType.shop);
   }
 
   public void HideLeaveBt() {
