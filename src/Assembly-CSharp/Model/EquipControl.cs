@@ -564,8 +564,9 @@ public class EquipControl
                 break;
 
             //---------------地图/商店---------------
-            //小风车：问号房间不会再遇到敌人
+            //小风车：问号房间不会再遇到敌人；祈祷项链：不会再获得诅咒牌
             case 222:
+            case 406:
                 equip.cell.AniTrigger();
                 break;
             //寻龙尺：精英掉落的遗物数量

@@ -126,9 +126,8 @@ public class Player
             int cardID = cardIDList[i];
             int type = TableData.TCardData[cardID].type;
             //祈祷项链：不会再获得诅咒牌
-            if (type == (int)eHeroCardType.ZuZhou && equipControl.GetEquip(406) != null)
+            if (type == (int)eHeroCardType.ZuZhou && equipControl.CheckEquip(406))
             {
-                equipControl.GetEquip(406).cell.AniTrigger();
                 continue;
             }
             //星盘、灯笼：获得战术/能力牌时自动升级
