@@ -118,6 +118,13 @@ public class RoomTests
         Assert.Equal(60, Game.heroData.gemNum);
         Assert.Equal(2, Game.player.ownCardList.Count(c => c.id % 10 == 2));
         Assert.Contains("layers: none", host.Show());
+
+        // 只有一张牌能升级：升级它，事件照样结束
+        host = SavedEvent(401);
+        Game.player.ownCardList.RemoveRange(1, Game.player.ownCardList.Count - 1);
+        host.Run("click EventLayer ChooseTwo");
+        Assert.Equal(new[] { 11012 }, Game.player.ownCardList.Select(c => c.id));
+        Assert.Contains("layers: none", host.Show());
     }
 
     [Fact]

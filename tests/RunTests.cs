@@ -28,6 +28,15 @@ public class RunTests
         host.Run("click CardInfoLayer cancel");
         host.Run("click CardListLayer close");
         Assert.Contains("layers: none", host.Show());
+
+        // 刚进入下一个房间就打开牌库：换场景时收起它的动画不再把它关掉
+        Game.map.mapModel.mapNodeList[0].type = eRoomType.fire;
+        host.Run("click TopUi leave");
+        host.Click("CellMapNode#0", null);
+        for (int frame = 0; frame < 90 && Host.Find("FireScene").Count == 0; frame++) host.Frames(1);
+        host.Click("TopUi", "deck");
+        host.Wait(1);
+        Assert.Equal(11, TestHost.Count(host.Show(), "CardListLayer/board_img/PlayCard/name_text"));
     }
 
     [Fact]

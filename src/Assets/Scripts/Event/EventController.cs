@@ -17,6 +17,10 @@ public class EventController
 
     public void ClearCalls()
     {
+        if (calls == null)
+        {
+            return;
+        }
         Delegate[] array = calls.GetInvocationList();
         foreach (var item in array)
         {
@@ -47,6 +51,9 @@ public class EventController
 
     public void CallAllFun(EventArgs args)
     {
-        this.calls(args);
+        if (this.calls != null)
+        {
+            this.calls(args);
+        }
     }
 }

@@ -75,7 +75,7 @@ public class HeroScene : BaseScene {
 			Game.CreatePlayer (10001);
 
 			int curDay = Game.optionData.GetDayNum ();
-			int newDay = System.DateTime.Now.Day;
+			int newDay = (System.DateTime.Now - System.DateTime.MinValue).Days;
 			if(curDay != newDay){
 				Game.optionData.SetDayGiftNum(ConfigData.maxDayGiftNum);
 			}

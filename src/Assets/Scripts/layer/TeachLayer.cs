@@ -33,6 +33,7 @@ public class TeachLayer : BaseLayer
         if (!isAni)
         {
             base.gameObject.SetActive(false);
+            return;
         }
         Image mask = base.gameObject.transform.FindChild("mask").gameObject.GetComponent<Image>();
         Tools.ImgSetAlpha(mask, 0.8f);

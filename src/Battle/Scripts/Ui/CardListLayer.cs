@@ -36,6 +36,7 @@ public class CardListLayer : BaseLayer
         if (!isAni)
         {
             this.gameObject.SetActive(false);
+            return;
         }
         Image img =
             this.gameObject.transform.FindChild("mask").gameObject.GetComponent<Image>();

@@ -64,9 +64,10 @@ public class StartScene : BaseScene
 				{
 					int cardId = Game.player.AllCardList[i];
 					TCard card = TableData.TCardData[cardId];
-					if (card.quality == qualityCardList[getIndex])
+					int slot = qualityCardList.IndexOf(card.quality);
+					if (slot >= 0)
 					{
-						qualityCardList[getIndex] = cardId;
+						qualityCardList[slot] = cardId;
 						getIndex++;
 						if (getIndex == ConfigData.awardCardNum)
 						{

@@ -155,7 +155,7 @@ public class EventLayer : BaseLayer {
                     textArray[i].text = textArray[i].text + "<color=red>" + Tools.GetContent(21) + "-" + card.name + "。</color>";
                     break;
                 case eHeroCardType.NengLi:
-                    textArray[i].text = textArray[i].text + "<color=red>" + Tools.GetContent(21) + "-" + card.name + "。</color>";
+                    textArray[i].text = textArray[i].text + "<color=red>" + Tools.GetContent(45) + "-" + card.name + "。</color>";
                     break;
             }
         }
@@ -239,6 +239,11 @@ public class EventLayer : BaseLayer {
                 {
                     ChangeGem(-paramList[0]);
                     ChangeHp(paramList[1], 0);
+                }
+                else
+                {
+                    isFinish = false;
+                    Game.ShowTips(8);
                 }
                 break;
             case 104:
@@ -331,8 +336,10 @@ public class EventLayer : BaseLayer {
                     }
 
                     GetCardListModel getModel = GetCardListModel.Create(eGetType.getCard);
-                    getModel.AddCard(numList[0]);
-                    getModel.AddCard(numList[1]);
+                    for (var i = 0; i < numList.Count; i++)
+                    {
+                        getModel.AddCard(numList[i]);
+                    }
                     Game.layerRoot.OpenLayer(eLayerTag.GetCardLayer, getModel);
                 }
                 else
@@ -564,6 +571,10 @@ public class EventLayer : BaseLayer {
                 list.Add(card);
             }
         }
+        if (list.Count == 0)
+        {
+            return;
+        }
         int num = UnityEngine.Random.Range(0, list.Count);
         Game.player.UpLvCard(list[num].id);
         numList.Add(list[num].id + 1);
@@ -593,6 +604,7 @@ public class EventLayer : BaseLayer {
     {
         List<CardModel> list = new List<CardModel>();
         int n = 0;
+        Tools.ListRandom(Game.player.AllCardList);
         for (int i = 0; i < Game.player.AllCardList.Count; i++)
         {
             TCard card = TableData.TCardData[Game.player.AllCardList[i]];

@@ -418,15 +418,16 @@ public class Map
                 {
                     int id = Game.player.AllCardList[i];
                     TCard cardBase = TableData.TCardData[id];
-                    if (cardBase.quality == cardQualityList[index])
+                    int slot = cardQualityList.IndexOf(cardBase.quality);
+                    if (slot >= 0)
                     {
-                        if (cardLevelList[index] == 0)
+                        if (cardLevelList[slot] == 0)
                         {
-                            cardQualityList[index] = id;
+                            cardQualityList[slot] = id;
                         }
                         else
                         {
-                            cardQualityList[index] = id + 1;
+                            cardQualityList[slot] = id + 1;
                         }
                         index++;
                         if (index == ConfigData.awardCardNum)
@@ -606,17 +607,21 @@ public class Map
             return;
         }
 
-        int index = 0;
+        int index = -1;
         for (int i = 0; i < mapModel.mapNodeList.Count; i++)
         {
-            if(mapModel.mapNodeList[i].state!=eMapNodeState.locked)
+            if(mapModel.mapNodeList[i].row==row && mapModel.mapNodeList[i].col==col)
             {
-                index++;
-                if(mapModel.mapNodeList[i].row==row && mapModel.mapNodeList[i].col==col)
+                index = i;
+                if(mapModel.mapNodeList[i].state!=eMapNodeState.locked)
                 {
                     return;
                 }
             }
+        }
+        if(index<0)
+        {
+            return;
         }
         mapModel.mapNodeList[index].state = eMapNodeState.open;
         mapModel.mapNodeList[index].row = row;

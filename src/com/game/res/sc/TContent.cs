@@ -509,5 +509,10 @@ public class TContent{
 		row100.content = @"完美！完成了所有晋升！";
 		TableData.TContentData.Add (row100.id, row100);
 
+		TContent row101 = new TContent();
+		row101.id = 45;
+		row101.content = @"能力牌";
+		TableData.TContentData.Add (row101.id, row101);
+
 	}
 }
