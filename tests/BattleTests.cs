@@ -148,6 +148,10 @@ public class BattleTests
         Assert.Equal(2, Game.battleScene.roundCount);
         Assert.Equal(4, Hero.nowEnergy);
         Assert.Equal(5, Hero.handCardList.Count);
+
+        // 大队长第一次行动先强化防御
+        Battle(2103);
+        Assert.Equal(39104, Enemy(2).intentCard.id);
     }
 
     [Fact]

@@ -781,7 +781,7 @@ public class EnemyUnit : BattleUnit
                 {
                     unitModel.intentCard = unitModel.getCardList[1];
                 }
-                if (Game.battleScene.unitControl.GetUnit(1) == null
+                else if (Game.battleScene.unitControl.GetUnit(1) == null
                     && Game.battleScene.unitControl.GetUnit(2) == null)
                 {
                     actCount += 1000;

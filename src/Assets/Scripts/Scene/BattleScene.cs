@@ -186,6 +186,8 @@ public class BattleScene : BaseScene {
 			return;
 
 		state = type;
+		//本阶段所属的单位（行动结束时actionCount会先轮到下一个单位）
+		int actionIndex = actionCount;
 
 		switch (type) {
 		case eStageType.BattlePreparesStart:
@@ -339,8 +341,8 @@ public class BattleScene : BaseScene {
 			|| type==eStageType.ActionEndFinish 
 			|| type==eStageType.PlayCardStart 
 			|| type==eStageType.PlayCardEnd ){
-			if(unitControl.GetUnit(actionCount)){
-				unitControl.GetUnit(actionCount).OnStageChanged(type);
+			if(unitControl.GetUnit(actionIndex)){
+				unitControl.GetUnit(actionIndex).OnStageChanged(type);
 			}
 		}else{
 			unitList = unitControl.GetActionList();
@@ -508,8 +510,10 @@ public class BattleScene : BaseScene {
 			unitControl.AddUnit(enemyUnit);
 		}else{
 			index = unitControl.GetEnptyIndex();
-			if(index == -1)
+			if(index == -1){
+				Destroy(enemyUnit.gameObject);
 				return;
+			}
 
 			enemyUnit.pos = enemyPosList[index - 1];
 

@@ -711,6 +711,7 @@ public class HeroCardControl : MonoBehaviour
 				, 280f, moveTime)), DG.Tweening.Ease.OutCubic);
 		for (int i = 0; i < handCardObjList.Count; i++) {
 			iTween.Stop(handCardObjList[i].gameObject);
+			handCardObjList[i].transform.DOKill (false);
 			DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DOLocalMoveY (handCardObjList [i].transform, -741f, moveTime), DG.Tweening.Ease.OutCubic);
 		}
 	}

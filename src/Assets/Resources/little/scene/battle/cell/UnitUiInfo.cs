@@ -119,7 +119,7 @@ public class UnitUiInfo : MonoBehaviour
             Tools.ImgSetAlpha(shieldBack_img, 1);
             shieldBack_img.DOFade(0, time);
 
-            Tools.ImgSetAlpha(hpBarShield_img, 0);
+            Tools.ImgSetAlpha(hpBarShield_img, 1);
             hpBarShield_img.DOFade(0, time);
 
             Tools.ImgSetAlpha(shield_img, 1);
@@ -127,7 +127,7 @@ public class UnitUiInfo : MonoBehaviour
             shield_img.gameObject.transform.DOScale(2, time);
             shield_img.DOFade(0, time);
 
-            Tools.TextSetAlpha(shieldNum_text, 0);
+            Tools.TextSetAlpha(shieldNum_text, 1);
             Tools.ObjSetScale(shieldNum_text.gameObject, 1);
             shieldNum_text.DOFade(0, time);
         }
@@ -379,6 +379,8 @@ public class UnitUiInfo : MonoBehaviour
                 else
                 {
                     pX = (pWidth * 0.6f + info.board_width * 1.55f);
+                    if (!ownUnit.isHero)
+                        pX = -pX;
                     pX=pX + unit_img.rectTransform.position.x * ConfigData.UNIT_RATIO + (ConfigData.normal_width/2);
                     pY = Game.battleScene.buffInfoCellList[0].gameObject.transform.localPosition.y - temp % ConfigData.buffInfoRow * info.board_height * 1.05f;
 
