@@ -57,14 +57,13 @@ public class CellCard : MonoBehaviour {
 		} else if (tableData.id % 10 == 2) {
 			name_text.color = Color.green;
 		}
-		icon_img.sprite = Resources.Load ("card/card_" + (int)(_model.tableData.id/10*10), typeof(Sprite)) as Sprite;
+		icon_img.sprite = Resources.Load ("card/card_" + (_model.tableData.id/10*10), typeof(Sprite)) as Sprite;
 
 		string _str = _model.tableData.effect;
 		string _iconStr = "{0}";
 		int _index = _str.IndexOf (_iconStr);
 		if (_index >= 0) {
-			string _paramStr = string.Empty;
-			_paramStr = "<color=#FFFFFEFF><size=22>\u00A0" + _model.getNewParam(0) + "\u00A0</size></color>";
+			string _paramStr = "<color=#FFFFFEFF><size=22>\u00A0" + _model.getNewParam(0) + "\u00A0</size></color>";
 			_str = _str.Replace (_iconStr, _paramStr);
 		}
 		foreach (KeyValuePair<int, TWord> itemPair in TableData.TWordData) {

@@ -118,7 +118,7 @@ public class PlayCard : MonoBehaviour {
 			} else {
 				name_text.color = Color.white;
 			}
-			icon_img.sprite = Resources.Load ("card/card_" + (int)(_tableData.id / 10 * 10), typeof(Sprite)) as Sprite;
+			icon_img.sprite = Resources.Load ("card/card_" + (_tableData.id / 10 * 10), typeof(Sprite)) as Sprite;
 		}
 
 		//未解锁和未知的卡牌不显示效果

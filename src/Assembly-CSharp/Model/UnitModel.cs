@@ -91,8 +91,7 @@ public class UnitModel : BaseModel
 
     public void CardUpToLeft(CardModel theModel)
     {
-        int num = this.getCardList.Count;
-        int index = Random.Range (0, num);
+        int index = Random.Range (0, this.getCardList.Count);
         this.getCardList.Insert (index, theModel);
         this.CardLeftConst ();
     }
@@ -142,8 +141,7 @@ public class UnitModel : BaseModel
 
     public float GetHpPer()
     {
-        var per = (float)this.nowHp / (float)this.maxHp;
-        return per;
+        return (float)this.nowHp / this.maxHp;
     }
 
     public void ChangeNowHp(int num)

@@ -203,8 +203,7 @@ public class EnemyUnit : BattleUnit
         {
             if (unitModel.tableData.id == 11070)
             {
-                int num = Game.battleScene.GetEnemyUnitNum();
-                if (num == 1)
+                if (Game.battleScene.GetEnemyUnitNum() == 1)
                 {
                     Act_AwakeUnit(0.2f, 0.5f);
                 }
@@ -469,8 +468,7 @@ public class EnemyUnit : BattleUnit
         isUseCard = false;
         eTargetType theTargetType = (eTargetType)theCard.tableData.targetType;
 
-        int theCardType = theCard.tableData.id / 100 * 100;
-        switch (theCardType)
+        switch (theCard.tableData.id / 100 * 100)
         {
             case 31100:
                 Act_CardAttack(theCard.getNewParam(0), GetTargetList(theTargetType), theCard, ConfigData.attackMoveTime, false);

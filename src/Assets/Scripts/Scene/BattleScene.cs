@@ -83,7 +83,7 @@ public class BattleScene : BaseScene {
 		}
 
 
-		if (Game.heroData.roomType == 3) {
+		if (Game.heroData.roomType == (int)eRoomType.boss) {
 			Game.musicMgr.isBossMusic = true;
 			Game.musicMgr.PlayMusic(eMusicType.boss);
 		}else{
@@ -193,8 +193,7 @@ public class BattleScene : BaseScene {
 		case eStageType.BattlePreparesStart:
 			isFinishStage = false;
 
-			ActModel actModel = ActModel.CreateWaitModel(0.5f);
-			AddAct(actModel);
+			AddAct(ActModel.CreateWaitModel(0.5f));
 			break;
 		case eStageType.BattlePreparesEnd:
 			OnStageChanged(eStageType.battleBeginStart);
@@ -209,8 +208,7 @@ public class BattleScene : BaseScene {
 
 			isFinishStage = false;
 
-			ActModel actModel2 = ActModel.CreateWaitModel(0.5f);
-			AddAct(actModel2);
+			AddAct(ActModel.CreateWaitModel(0.5f));
 
 			break;
 		case eStageType.battleBeginFinish:
@@ -221,24 +219,23 @@ public class BattleScene : BaseScene {
 
 			isFinishStage = false;
 
-			ActModel actModel3 = ActModel.CreateWaitModel(0.5f);
-			AddAct(actModel3);
+			AddAct(ActModel.CreateWaitModel(0.5f));
 			break;
 		case eStageType.battleEndFinish:
 			if(BattleEnd < 0){
 				Game.musicMgr.PlaySound("ui_click");
-				Game.layerRoot.OpenLayer(eLayerTag.EndLayer,TypeModel.Create(2));
+				Game.layerRoot.OpenLayer(eLayerTag.EndLayer,TypeModel.Create((int)eEndLayerType.lose));
 			}else if(BattleEnd > 0){
 				Game.musicMgr.PlaySound("ui_click");
 				Game.map.FinishRoom();
-				if(Game.heroData.roomType == 1){
+				if(Game.heroData.roomType == (int)eRoomType.enemy){
 					Game.layerRoot.OpenLayer(eLayerTag.AwardListLayer,null);
-				}else if(Game.heroData.roomType == 2){
+				}else if(Game.heroData.roomType == (int)eRoomType.elite){
 					Game.layerRoot.OpenLayer(eLayerTag.AwardListLayer,null);
-				}else if(Game.heroData.roomType == 3){
+				}else if(Game.heroData.roomType == (int)eRoomType.boss){
 					Game.musicMgr.StopMusic();
 					if(Game.heroData.section == ConfigData.totalSection+1){
-						Game.layerRoot.OpenLayer(eLayerTag.EndLayer,TypeModel.Create(1));
+						Game.layerRoot.OpenLayer(eLayerTag.EndLayer,TypeModel.Create((int)eEndLayerType.win));
 					}else{
 						Game.layerRoot.OpenLayer(eLayerTag.AwardListLayer,null);
 					}
@@ -250,8 +247,7 @@ public class BattleScene : BaseScene {
 
 			isFinishStage = false;
 
-			ActModel actModel4 = ActModel.CreateWaitModel(0.5f);
-			AddAct(actModel4);
+			AddAct(ActModel.CreateWaitModel(0.5f));
 			break;
 		case eStageType.RoundBeginFinish:
 			OnStageChanged(eStageType.ActionBeginStart);
@@ -263,8 +259,7 @@ public class BattleScene : BaseScene {
 
 			isFinishStage = false;
 
-			ActModel actModel5 = ActModel.CreateWaitModel(0.3f);
-			AddAct(actModel5);
+			AddAct(ActModel.CreateWaitModel(0.3f));
 			break;
 		case eStageType.RoundEndFinish:
 
@@ -279,8 +274,7 @@ public class BattleScene : BaseScene {
 
 			isFinishStage = false;
 
-			ActModel actModel6 = ActModel.CreateWaitModel(0.1f);
-			AddAct(actModel6);
+			AddAct(ActModel.CreateWaitModel(0.1f));
 			break;
 		case eStageType.ActionBeginFinish:
 			if(actionCount == 0){
@@ -308,8 +302,7 @@ public class BattleScene : BaseScene {
 
 			isFinishStage = false;
 
-			ActModel actModel7 = ActModel.CreateWaitModel(0f);
-			AddAct(actModel7);
+			AddAct(ActModel.CreateWaitModel(0f));
 			break;
 		case eStageType.ActionEndFinish:
 			actionCount ++;

@@ -452,27 +452,26 @@ public class HeroCardControl : MonoBehaviour
 	}
 
 	public void Ani_RemoveCard(PlayCard theCard){
-		DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions46.DOFade (theCard.GetComponent<CanvasGroup>(), 0f, 0.4f), DG.Tweening.Ease.OutQuad);
-		DG.Tweening.TweenSettingsExtensions.OnComplete (DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.ShortcutExtensions.DOScale (theCard.transform, 1.3f, 0.4f), DG.Tweening.Ease.OutQuad), () => {
+		theCard.GetComponent<CanvasGroup>().DOFade (0f, 0.4f).SetEase (Ease.OutQuad);
+		theCard.transform.DOScale (1.3f, 0.4f).SetEase (Ease.OutQuad).OnComplete (() => {
 			UnityEngine.Object.Destroy (theCard.gameObject);
 		});
 	}
 
 	public void Ani_ThrowCard(PlayCard theCard){
 		float moveTime = 0.5f;
-		DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DOMove (theCard.transform, cellDropCard.gameObject.transform.position, moveTime,false), DG.Tweening.Ease.OutSine);
-		DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DORotate (theCard.transform,new Vector3(0,0,0), moveTime, DG.Tweening.RotateMode.Fast), DG.Tweening.Ease.OutSine);
-		DG.Tweening.TweenSettingsExtensions.OnComplete (DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DOScale (theCard.transform, new Vector3(0.2f,0.2f,1), moveTime), DG.Tweening.Ease.OutSine), () => {
+		theCard.transform.DOMove (cellDropCard.gameObject.transform.position, moveTime,false).SetEase (Ease.OutSine);
+		theCard.transform.DORotate (new Vector3(0,0,0), moveTime, RotateMode.Fast).SetEase (Ease.OutSine);
+		theCard.transform.DOScale (new Vector3(0.2f,0.2f,1), moveTime).SetEase (Ease.OutSine).OnComplete (() => {
 			UnityEngine.Object.Destroy (theCard.gameObject);
 			Game.msgMgr.SendMsg (MsgEvent.card_to_right);
 		});
 	}
 
 	public void Ani_ChangeCardTo(PlayCard theCard,Vector3 pos, float angle = 0,float scale = 1,float theTime = 0.3f){
-		DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DOMove (theCard.transform, pos, theTime,false), DG.Tweening.Ease.OutQuad);
-		DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DORotate (theCard.transform, new Vector3(0,0,angle),theTime,DG.Tweening.RotateMode.Fast), DG.Tweening.Ease.OutSine);
-		DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DOScale (theCard.transform, new Vector3(scale,scale,scale),theTime), DG.Tweening.Ease.OutSine);
+		theCard.transform.DOMove (pos, theTime,false).SetEase (Ease.OutQuad);
+		theCard.transform.DORotate (new Vector3(0,0,angle),theTime,RotateMode.Fast).SetEase (Ease.OutSine);
+		theCard.transform.DOScale (new Vector3(scale,scale,scale),theTime).SetEase (Ease.OutSine);
 	}
 
 	public void GetTargetPos(){
@@ -672,47 +671,23 @@ public class HeroCardControl : MonoBehaviour
 
 	public void MoveIn(){
 		float moveTime = 0.8f;
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellGetCard.transform
-				, 280f, moveTime)), DG.Tweening.Ease.OutCubic);
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellDropCard.transform
-				, -280f, moveTime)), DG.Tweening.Ease.OutCubic);
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellEnergyBall.transform
-				, 280f, moveTime)), DG.Tweening.Ease.OutCubic);
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellActionEnd.transform
-				, -280f, moveTime)), DG.Tweening.Ease.OutCubic);
+		this.cellGetCard.transform.DOLocalMoveX (280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
+		this.cellDropCard.transform.DOLocalMoveX (-280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
+		this.cellEnergyBall.transform.DOLocalMoveX (280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
+		this.cellActionEnd.transform.DOLocalMoveX (-280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
 	}
 
 	public void MoveOut(){
 		unControl = true;
 		float moveTime = 0.5f;
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellGetCard.transform
-				, -280f, moveTime)), DG.Tweening.Ease.OutCubic);
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellDropCard.transform
-				, 280f, moveTime)), DG.Tweening.Ease.OutCubic);
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellEnergyBall.transform
-				, -280f, moveTime)), DG.Tweening.Ease.OutCubic);
-		DG.Tweening.TweenSettingsExtensions.SetEase (
-			DG.Tweening.TweenSettingsExtensions.SetRelative (
-				DG.Tweening.ShortcutExtensions.DOLocalMoveX (this.cellActionEnd.transform
-				, 280f, moveTime)), DG.Tweening.Ease.OutCubic);
+		this.cellGetCard.transform.DOLocalMoveX (-280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
+		this.cellDropCard.transform.DOLocalMoveX (280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
+		this.cellEnergyBall.transform.DOLocalMoveX (-280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
+		this.cellActionEnd.transform.DOLocalMoveX (280f, moveTime).SetRelative ().SetEase (Ease.OutCubic);
 		for (int i = 0; i < handCardObjList.Count; i++) {
 			iTween.Stop(handCardObjList[i].gameObject);
 			handCardObjList[i].transform.DOKill (false);
-			DG.Tweening.TweenSettingsExtensions.SetEase (DG.Tweening.ShortcutExtensions.DOLocalMoveY (handCardObjList [i].transform, -741f, moveTime), DG.Tweening.Ease.OutCubic);
+			handCardObjList [i].transform.DOLocalMoveY (-741f, moveTime).SetEase (Ease.OutCubic);
 		}
 	}
 }

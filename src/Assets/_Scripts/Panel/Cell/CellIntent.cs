@@ -32,7 +32,7 @@ public class CellIntent : MonoBehaviour {
           value_text.text = cardModel.getNewParam(0) + "";
         }
         else {
-          value_text.text = cardModel.getNewParam(0) + "x" + cardModel.getNewParam(1); ;
+          value_text.text = cardModel.getNewParam(0) + "x" + cardModel.getNewParam(1);
         }
       }
 

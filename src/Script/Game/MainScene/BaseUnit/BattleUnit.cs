@@ -153,15 +153,15 @@ public class BattleUnit : MonoBehaviour
     
     public virtual void BeAttack(ActModel theModel)
     {
-        int index = theModel.trueValue;
-        if (index == 0)
+        int damage = theModel.trueValue;
+        if (damage == 0)
         {
             DefenseDamage(theModel);
         }
-        else if (index != 0)
+        else if (damage != 0)
         {
             DefenseDamage(theModel);
-            if(index == 0 || theModel.trueValue != 0)
+            if(damage == 0 || theModel.trueValue != 0)
                 BeHurt(theModel);
         }
     }
@@ -581,18 +581,18 @@ public class BattleUnit : MonoBehaviour
 
     public void AniBeHitMove()
     {
-        int index = 1;
+        int dir = 1;
         gameObject.transform.DOKill(true);
         gameObject.transform.position = pos;
         if (isHero)
         {
-            index = -1;    
+            dir = -1;    
         }
         Sequence seq = DOTween.Sequence();
         
-        Tweener tween1 = gameObject.transform.DOLocalMoveX(0.1f * index + pos.x, 0.1f)
+        Tweener tween1 = gameObject.transform.DOLocalMoveX(0.1f * dir + pos.x, 0.1f)
             .SetEase(Ease.OutSine);  
-        Tweener tween2 = gameObject.transform.DOLocalMoveX(0.1f * -index+ pos.x, 0.1f).SetEase(Ease.OutSine).OnComplete(() =>
+        Tweener tween2 = gameObject.transform.DOLocalMoveX(0.1f * -dir+ pos.x, 0.1f).SetEase(Ease.OutSine).OnComplete(() =>
         {
             gameObject.transform.position = new Vector3(pos.x,gameObject.transform.position.y);
         });

@@ -151,9 +151,9 @@ public class UnitUiInfo : MonoBehaviour
     /// </summary>
     public void ChangeUi()
     {
-        float scal = buffPos.GetComponent<Image>().rectTransform.rect.height;
+        float bufficHeight = buffPos.GetComponent<Image>().rectTransform.rect.height;
         float bufficWidth = buffPos.GetComponent<Image>().rectTransform.rect.width;
-        float adjustY = unit_height + scal * 1.1f;
+        float adjustY = unit_height + bufficHeight * 1.1f;
 
         hpBack_img.gameObject.transform.localPosition = new Vector3(0, adjustY ,0);
 
@@ -173,7 +173,7 @@ public class UnitUiInfo : MonoBehaviour
         hpBarShield_img.rectTransform.sizeDelta = new Vector2(hpBarWidth, hpBarShield_img.rectTransform.sizeDelta.y);
         shield_img.transform.localPosition = new Vector3(-hpBarWidth/2, 0, 0);
 
-        float buffAdjustY = adjustY - scal * 0.8f ;
+        float buffAdjustY = adjustY - bufficHeight * 0.8f ;
         float buffX = -hpBarWidth / 2 + bufficWidth* 0.55f;
         buffPos.transform.localPosition = new Vector3(buffX, buffAdjustY, 0);
 
