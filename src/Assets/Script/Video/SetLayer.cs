@@ -55,7 +55,7 @@ public class SetLayer : BaseLayer
 			Game.sceneMgr.runningScene.ChangeScene (eSceneTag.main);
 			break;
 		case "clean":
-			Game.layerRoot.OpenLayer (eLayerTag.SureLayer, TypeModel.Create (2));
+			Game.layerRoot.OpenLayer (eLayerTag.SureLayer, TypeModel.Create ((int)eSureLayerType.clearData));
 			break;
 		case "reTeach":
 			Game.optionData.ReSetTeach ();

@@ -42,8 +42,8 @@ public class EndLayer : BaseLayer
         }
     }
     public override void UpdateData(BaseModel theModel = null) {
-        TypeModel model1 = (TypeModel)theModel;
-        this.type = (eEndLayerType)model1.type;
+        TypeModel model = (TypeModel)theModel;
+        this.type = (eEndLayerType)model.type;
         if (type == eEndLayerType.win)
         {
             win_img.SetActive(true);

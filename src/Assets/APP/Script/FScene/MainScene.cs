@@ -13,8 +13,6 @@ public class MainScene : BaseScene
 
 	public Button restart_Bt;
 
-	private static Dictionary<string, int> lookupTable;
-
 	// Use this for initialization
 	void Start()
 	{
@@ -106,7 +104,7 @@ public class MainScene : BaseScene
 				Game.layerRoot.OpenLayer(eLayerTag.SetLayer, null);
 				break;
 			case "info":
-				Game.layerRoot.OpenLayer(eLayerTag.SureLayer, TypeModel.Create(1));
+				Game.layerRoot.OpenLayer(eLayerTag.SureLayer, TypeModel.Create((int)eSureLayerType.resetGame));
 				break;
 			case "card":
 				Game.layerRoot.OpenLayer(eLayerTag.CardBookLayer, null);
@@ -115,7 +113,7 @@ public class MainScene : BaseScene
 				Game.layerRoot.OpenLayer(eLayerTag.EquipBookLayer, null);
 				break;
 			case "exit":
-				Game.layerRoot.OpenLayer(eLayerTag.SureLayer, TypeModel.Create(3));
+				Game.layerRoot.OpenLayer(eLayerTag.SureLayer, TypeModel.Create((int)eSureLayerType.exitGame));
 				break;
 			case "notice":
 				Game.layerRoot.OpenLayer(eLayerTag.NoticeLayer, null);

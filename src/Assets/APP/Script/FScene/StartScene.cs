@@ -41,7 +41,7 @@ public class StartScene : BaseScene
 			if (saveCardArry[0] == 0)
 			{
 				List<int> qualityCardList = new List<int>();
-				for (int i = 0; i < 3; i++)
+				for (int i = 0; i < ConfigData.awardCardNum; i++)
 				{
 					int r = UnityEngine.Random.Range(0, 100);
 					if (r < ConfigData.floorCardQuality[1, 0])
@@ -77,7 +77,7 @@ public class StartScene : BaseScene
 				}
 				//选择的卡保存一下
 				List<int> saveArry = new List<int>();
-				for (int i = 0; i < 3; i++)
+				for (int i = 0; i < ConfigData.awardCardNum; i++)
 				{
 					SaveCardModel cardModel = SaveCardModel.Create(qualityCardList[i]);
 					chooseModel.AddCard(cardModel);

@@ -45,7 +45,7 @@ public class BaseScene : MonoBehaviour {
     public virtual void BeChangeSceneBegin()
     {
         Game.sceneMgr.runningScene = this;
-        Game.fadeImg.GetComponent<Fade>().FadeOut(ConfigData.sceneChangeTime / 2);
+        Game.fadeImg.FadeOut(ConfigData.sceneChangeTime / 2);
         InvokeRepeating("BeChangeSceneEnd", ConfigData.sceneChangeTime / 2, 0f);
         UpdateData();
     }

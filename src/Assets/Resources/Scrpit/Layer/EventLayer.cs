@@ -131,7 +131,7 @@ public class EventLayer : BaseLayer {
         for(var i=0;i<Game.player.ownCardList.Count;i++)
         {
             TCard card = Game.player.ownCardList[i].tableData;
-            if(card.type != 5 && card.type != 6)
+            if(card.type != (int)eHeroCardType.ZhuangTai && card.type != (int)eHeroCardType.ZuZhou)
             {
                 list.Add(Game.player.ownCardList[i]);
             }
@@ -494,7 +494,7 @@ public class EventLayer : BaseLayer {
             for (var i = 0; i < Game.player.AllEquipList.Count; i++)
             {
                 TEquip equip = TableData.TEquipData[Game.player.AllEquipList[i]];
-                if (equip.type == 2 || equip.type == 3)
+                if (equip.type == (int)eEquipType.normal || equip.type == (int)eEquipType.rare)
                 {
                     Game.player.GetEquip(equip.id);
                     break;
@@ -588,7 +588,7 @@ public class EventLayer : BaseLayer {
         List<CardModel> list = new List<CardModel>();
         for (var i = 0; i < Game.player.ownCardList.Count; i++)
         {
-            if (Game.player.ownCardList[i].tableData.type != 6)
+            if (Game.player.ownCardList[i].tableData.type != (int)eHeroCardType.ZuZhou)
             {
                 list.Add(Game.player.ownCardList[i]);
             }
@@ -608,7 +608,7 @@ public class EventLayer : BaseLayer {
         for (int i = 0; i < Game.player.AllCardList.Count; i++)
         {
             TCard card = TableData.TCardData[Game.player.AllCardList[i]];
-            if (card.quality != 3)
+            if (card.quality != (int)eCardQualityType.yellow)
             {
                 list.Add(CardModel.Create(card.id));
                 n++;
@@ -639,7 +639,7 @@ public class EventLayer : BaseLayer {
         List<CardModel> list = new List<CardModel>();
         for (var i = 0; i < Game.player.ownCardList.Count; i++)
         {
-            if (Game.player.ownCardList[i].tableData.type != 6 && Game.player.ownCardList[i].tableData.type != 7)
+            if (Game.player.ownCardList[i].tableData.type != (int)eHeroCardType.ZuZhou && Game.player.ownCardList[i].tableData.type != (int)eHeroCardType.NengLi)
             {
                 list.Add(Game.player.ownCardList[i]);
             }
@@ -655,7 +655,7 @@ public class EventLayer : BaseLayer {
         List<CardModel> list = new List<CardModel>();
         for (var i = 0; i < Game.player.ownCardList.Count; i++)
         {
-            if (Game.player.ownCardList[i].tableData.type != 6 && Game.player.ownCardList[i].id % 10 != ConfigData.cardMaxLv)
+            if (Game.player.ownCardList[i].tableData.type != (int)eHeroCardType.ZuZhou && Game.player.ownCardList[i].id % 10 != ConfigData.cardMaxLv)
             {
                 list.Add(Game.player.ownCardList[i]);
             }

@@ -115,31 +115,31 @@ public class Map
                         //随机战斗
                         if (Game.player.equipControl.CheckEquip(222))
                         {
-                            Game.heroData.SetRoomType(4);
+                            Game.heroData.SetRoomType((int)eRoomType.unknow);
                             Game.sceneMgr.runningScene.ChangeScene(eSceneTag.Event);
                         }
                         else
                         {
-                            Game.heroData.SetRoomType(1);
+                            Game.heroData.SetRoomType((int)eRoomType.enemy);
                             Game.sceneMgr.runningScene.ChangeScene(eSceneTag.battle);
                         }  
                     }
                     else if(rand<ConfigData.eventShopPer)
                     {
                         //随机商店
-                        Game.heroData.SetRoomType(5);
+                        Game.heroData.SetRoomType((int)eRoomType.shop);
                         Game.sceneMgr.runningScene.ChangeScene(eSceneTag.shop);
                     }
                     else
                     {
                         //随机宝箱
-                        Game.heroData.SetRoomType(7);
+                        Game.heroData.SetRoomType((int)eRoomType.box);
                         Game.sceneMgr.runningScene.ChangeScene(eSceneTag.box);
                     }
                 }
                 else
                 {
-                    Game.heroData.SetRoomType(4);
+                    Game.heroData.SetRoomType((int)eRoomType.unknow);
                     Game.sceneMgr.runningScene.ChangeScene(eSceneTag.Event);
                 }                
                 break;
@@ -386,15 +386,15 @@ public class Map
                     int rand = Random.Range(0, 100);
                     if (rand < ConfigData.floorCardQuality[battleModel.section - 1, 0])
                     {
-                        cardQualityList.Add(1);
+                        cardQualityList.Add((int)eCardQualityType.gray);
                     }
                     else if (rand < ConfigData.floorCardQuality[battleModel.section - 1, 1])
                     {
-                        cardQualityList.Add(2);
+                        cardQualityList.Add((int)eCardQualityType.blue);
                     }
                     else
                     {
-                        cardQualityList.Add(3);
+                        cardQualityList.Add((int)eCardQualityType.yellow);
                     }
                 }
 
@@ -451,7 +451,7 @@ public class Map
                 {
                     int id = Game.player.AllCardList[i];
                     TCard cardBase = TableData.TCardData[id];
-                    if (cardBase.quality == 3)
+                    if (cardBase.quality == (int)eCardQualityType.yellow)
                     {
                         SaveCardModel cardModel = SaveCardModel.Create(id);
                         awardItemModel.AddCard(cardModel);
@@ -480,7 +480,7 @@ public class Map
                 {
                     int id = Game.player.AllEquipList[i];
                     TEquip equip = TableData.TEquipData[id];
-                    if(equip.type==3)
+                    if(equip.type==(int)eEquipType.rare)
                     {
                         equipList.Add(id);
                         if(equipList.Count== ConfigData.boxEquipNum)
@@ -503,7 +503,7 @@ public class Map
                 {
                     int id = Game.player.AllEquipList[i];
                     TEquip equip = TableData.TEquipData[id];
-                    if (equip.type == 4)
+                    if (equip.type == (int)eEquipType.boss)
                     {
                         equipList.Add(id);
                         if (equipList.Count == ConfigData.bossEquipNum)
@@ -641,9 +641,9 @@ public class Map
             List<int> randList = new List<int>();
             int gourpMinLv = GetLevel();
             int restrictType = (int)this.nodeModel.type;
-            if(restrictType==4)
+            if(restrictType==(int)eRoomType.unknow)
             {
-                restrictType = 1;
+                restrictType = (int)eRoomType.enemy;
             }
             foreach (KeyValuePair<int, TEnemyGroup> pair in TableData.TEnemyGroupData)
             {
