@@ -24,8 +24,7 @@ public class ChooseEquipCell : MonoBehaviour {
   public static ChooseEquipCell Create() {
     GameObject obj = Instantiate(Resources.Load("ui/cell/ChooseEquipCell")) as GameObject;
     obj.transform.localScale = Vector3.one;
-    ChooseEquipCell salon = obj.GetComponent<ChooseEquipCell>();
-    return salon;
+    return obj.GetComponent<ChooseEquipCell>();
   }
 
   public void SetClick(bool isClick) {
@@ -45,15 +44,15 @@ public class ChooseEquipCell : MonoBehaviour {
     else {
       icon_img.sprite = Resources.Load("equip/eq_" + tableData.id, typeof(Sprite)) as Sprite;
     }
-    int id2 = 0;
-    if (tableData.type == 1 || tableData.type == 5) {
-      id2 = 1;
+    int typeIndex = 0;
+    if (tableData.type == (int)eEquipType.hero || tableData.type == (int)eEquipType.Event) {
+      typeIndex = 1;
     }
     else {
-      id2 = tableData.type;
+      typeIndex = tableData.type;
     }
 
-    type_img.sprite = Resources.Load("ui/normal/et_" + id2, typeof(Sprite)) as Sprite;
+    type_img.sprite = Resources.Load("ui/normal/et_" + typeIndex, typeof(Sprite)) as Sprite;
 
     if (lockState == eCardLockState.locked) {//未知状态
       name_text.text = Tools.GetContent(408);

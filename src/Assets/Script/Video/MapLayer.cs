@@ -96,32 +96,32 @@ public class MapLayer : BaseLayer
 		mapModel = Game.map.mapModel;
 		for (int i = 0; i < mapModel.mapNodeList.Count; i++) {
 
-			MapNodeModel mapNodeModelModel = mapModel.mapNodeList [i];
+			MapNodeModel nodeModel = mapModel.mapNodeList [i];
 			if (mapNodeList.Count <= i) {
 				CellMapNode mapNode = CellMapNode.Create ();
-				mapNode.SetModel (mapNodeModelModel);
+				mapNode.SetModel (nodeModel);
 				mapNode.gameObject.transform.SetParent (nodeRoot.transform);
 
 				Tools.ObjSetScale (mapNode.gameObject, 0.6f);
 
-				mapNode.gameObject.transform.localPosition = new Vector3 (mapNodeModelModel.xPos, mapNodeModelModel.yPos, 0);
+				mapNode.gameObject.transform.localPosition = new Vector3 (nodeModel.xPos, nodeModel.yPos, 0);
 
 				mapNodeList.Add (mapNode);
 			}else
 			{
-				mapNodeList [i].SetModel (mapNodeModelModel);
+				mapNodeList [i].SetModel (nodeModel);
 			}
-			if (mapNodeModelModel.row == ConfigData.mapRow - 2) {
-				if (mapNodeModelModel.col >= 2 || mapNodeModelModel.col <= 5) {
+			if (nodeModel.row == ConfigData.mapRow - 2) {
+				if (nodeModel.col >= 2 || nodeModel.col <= 5) {
 					MapNodeModel bossModel = Game.map.nodeArray [15, 3];
-					DrawLine (mapNodeModelModel, bossModel);
+					DrawLine (nodeModel, bossModel);
 				}
-			} else if (mapNodeModelModel.row < ConfigData.mapRow - 2) {
+			} else if (nodeModel.row < ConfigData.mapRow - 2) {
 				for (int j = 0; j < 3; j++) {
-					if (mapNodeModelModel.CheckLine (j + 1)) {
-						MapNodeModel toModel = Game.map.nodeArray [mapNodeModelModel.row + 1, mapNodeModelModel.col - 1 + j];
+					if (nodeModel.CheckLine (j + 1)) {
+						MapNodeModel toModel = Game.map.nodeArray [nodeModel.row + 1, nodeModel.col - 1 + j];
 
-						DrawLine (mapNodeModelModel, toModel);
+						DrawLine (nodeModel, toModel);
 					}
 				}
 			}
@@ -141,34 +141,34 @@ public class MapLayer : BaseLayer
 
 	public void DrawLine (MapNodeModel fromModel, MapNodeModel toModel)
 	{
-		CellMapLine isLine = null;
+		CellMapLine line = null;
 
 		for (int i = 0; i < mapLineList.Count; i++) {
 
 			if (mapLineList [i].fromModel.index == fromModel.index && mapLineList [i].toModel.index == toModel.index) {
-				isLine = mapLineList [i];
+				line = mapLineList [i];
 				break;
 			}
 		}
-		if (isLine == null) {
+		if (line == null) {
 			float xLen = fromModel.xPos - toModel.xPos;
 			float yLen = fromModel.yPos - toModel.yPos;
 
 
 			float lineLen = Mathf.Sqrt (xLen * xLen + yLen * yLen);
 			float thisDu = Mathf.Asin (xLen / lineLen) / ConfigData.radian + 90;
-			isLine = CellMapLine.Create ();
-			isLine.gameObject.transform.SetParent (lineRoot.transform);
+			line = CellMapLine.Create ();
+			line.gameObject.transform.SetParent (lineRoot.transform);
 
-			Tools.ObjSetScale (isLine.gameObject, 1f);
+			Tools.ObjSetScale (line.gameObject, 1f);
 
-			isLine.gameObject.transform.localPosition = mapNodeList [fromModel.index].transform.localPosition;
+			line.gameObject.transform.localPosition = mapNodeList [fromModel.index].transform.localPosition;
 
 
-			isLine.SetLine (lineLen, thisDu);
-			mapLineList.Add (isLine);
+			line.SetLine (lineLen, thisDu);
+			mapLineList.Add (line);
 		}
-		isLine.SetNode (fromModel, toModel);
+		line.SetNode (fromModel, toModel);
 
 
 	}

@@ -13,8 +13,8 @@ public class RestLayer : BaseLayer
 	{
 		des_text.text = Tools.GetContent (401);
         
-		int fount = Game.heroData.GetUpLevel ();
-		if (fount > 18) {
+		int level = Game.heroData.GetUpLevel ();
+		if (level > 18) {
 			fun_text.text = Tools.GetContent (403);
 		} else {
 			fun_text.text = Tools.GetContent (402);

@@ -29,8 +29,7 @@ public class CardBookLayer : BaseLayer
     }
     public void ClickCard(EventArgs theArgs) {
         ValueArgs value = (ValueArgs)theArgs;
-        CardInfoModel infoModel = null;
-        infoModel = CardInfoModel.Create(eCardInfoType.showCard, value.value, cardIdList[value.value].id);
+        CardInfoModel infoModel = CardInfoModel.Create(eCardInfoType.showCard, value.value, cardIdList[value.value].id);
         Game.layerRoot.OpenLayer(eLayerTag.CardInfoLayer, infoModel);
     }
     public override void OnButtonClick(string tag) {
@@ -117,7 +116,7 @@ public class CardBookLayer : BaseLayer
             case 1:
                 foreach (var v in TableData.TCardData)
                 {
-                    if (v.Value.type == 5)
+                    if (v.Value.type == (int)eHeroCardType.ZhuangTai)
                     {
                         CardModel model = CardModel.Create(v.Key);
                         cardIdList.Add(model);
@@ -127,7 +126,7 @@ public class CardBookLayer : BaseLayer
             case 2:
                 foreach (var v in TableData.TCardData)
                 {
-                    if (v.Value.type == 6)
+                    if (v.Value.type == (int)eHeroCardType.ZuZhou)
                     {
                         CardModel model = CardModel.Create(v.Key);
                         cardIdList.Add(model);
@@ -136,8 +135,7 @@ public class CardBookLayer : BaseLayer
                 break;
         }
         int cardNum = cardIdList.Count;
-        int num;
-        num = (cardNum - 1) / 5 + 1;
+        int num = (cardNum - 1) / 5 + 1;
         int height = 100 + 400 * num;
         Vector2 v2 = content.GetComponent<GridLayoutGroup>().cellSize;
         content.GetComponent<RectTransform>().sizeDelta =
@@ -180,8 +178,8 @@ public class CardBookLayer : BaseLayer
         if (LoadCount < cardIdList.Count) {
             for (int i = begin; i < end; i++)
             {
-                int row = i % 5;
-                int line = i / 5;
+                int x_index = i % 5;
+                int y_index = i / 5;
                 PlayCard card = null;
                 if (cardList.Count <= i)
                 {
@@ -194,7 +192,7 @@ public class CardBookLayer : BaseLayer
                 cardList[i].SetModel(cardIdList[i]);
                 cardList[i].index = i;
                 cardList[i].SetState(ePlayCardState.clickCard);
-                cardList[i].gameObject.transform.localPosition = new Vector3(-610 + row * 305, 200 - 400 * line, 0);
+                cardList[i].gameObject.transform.localPosition = new Vector3(-610 + x_index * 305, 200 - 400 * y_index, 0);
                 LoadCount++;
             }
         }

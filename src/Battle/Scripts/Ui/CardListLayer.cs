@@ -141,8 +141,7 @@ public class CardListLayer : BaseLayer
     }
     public void UpdateCardList() {
         int cardNum = listModel.cardList.Count;
-        int num;
-        num = (cardNum - 1) / 5 + 1;
+        int num = (cardNum - 1) / 5 + 1;
         int height = 280 + 400 * num;
         Vector2 v2 = content.GetComponent<GridLayoutGroup>().cellSize;
         content.GetComponent<RectTransform>().sizeDelta =
@@ -153,8 +152,8 @@ public class CardListLayer : BaseLayer
             }
         }
         for (int i = 0; i < cardNum; i++) {
-            int row = i % 5;
-            int line = i / 5;
+            int x_index = i % 5;
+            int y_index = i / 5;
             PlayCard card = null;
             if (cardList.Count <= i) {
                 card = PlayCard.Create();
@@ -168,7 +167,7 @@ public class CardListLayer : BaseLayer
             cardList[i].index = i;
             cardList[i].SetState(ePlayCardState.clickCard);
 
-            cardList[i].gameObject.transform.localPosition = new Vector3(-640 + row * 320, 100 - 400 * line, 0);
+            cardList[i].gameObject.transform.localPosition = new Vector3(-640 + x_index * 320, 100 - 400 * y_index, 0);
         }
     }
     public override void OnButtonClick(string tag) {

@@ -106,7 +106,7 @@ public class EquipBookLayer : BaseLayer {
             case 0:
                 foreach (KeyValuePair<int, TEquip> keyValue in TableData.TEquipData)
                 {
-                    if (keyValue.Value.type == 2)
+                    if (keyValue.Value.type == (int)eEquipType.normal)
                     {
                         equipIdList.Add(keyValue.Key);
                     }
@@ -115,7 +115,7 @@ public class EquipBookLayer : BaseLayer {
             case 1:
                 foreach (KeyValuePair<int, TEquip> keyValue in TableData.TEquipData)
                 {
-                    if (keyValue.Value.type == 3)
+                    if (keyValue.Value.type == (int)eEquipType.rare)
                     {
                         equipIdList.Add(keyValue.Key);
                     }
@@ -124,7 +124,7 @@ public class EquipBookLayer : BaseLayer {
             case 2:
                foreach (KeyValuePair<int, TEquip> keyValue in TableData.TEquipData)
                 {
-                    if (keyValue.Value.type == 4)
+                    if (keyValue.Value.type == (int)eEquipType.boss)
                     {
                         equipIdList.Add(keyValue.Key);
                     }
@@ -133,7 +133,7 @@ public class EquipBookLayer : BaseLayer {
             case 3:
                 foreach (KeyValuePair<int, TEquip> keyValue in TableData.TEquipData)
                 {
-                    if (keyValue.Value.type == 1 || keyValue.Value.type == 5)
+                    if (keyValue.Value.type == (int)eEquipType.hero || keyValue.Value.type == (int)eEquipType.Event)
                     {
                         equipIdList.Add(keyValue.Key);
                     }

@@ -13,8 +13,7 @@ public class CellMapLine : MonoBehaviour {
   public static CellMapLine Create() {
     GameObject obj = Instantiate(Resources.Load("ui/cell/Cell_MapLine")) as GameObject;
     obj.transform.localScale = Vector3.one;
-    CellMapLine salon = obj.GetComponent<CellMapLine>();
-    return salon;
+    return obj.GetComponent<CellMapLine>();
   }
 
   public void SetNode(MapNodeModel fromNode, MapNodeModel toNode) {

@@ -15,8 +15,7 @@ public class CellMapNode : MonoBehaviour {
   public static CellMapNode Create() {
     GameObject obj = Instantiate(Resources.Load("ui/cell/Cell_MapNode")) as GameObject;
     obj.transform.localScale = Vector3.one;
-    CellMapNode salon = obj.GetComponent<CellMapNode>();
-    return salon;
+    return obj.GetComponent<CellMapNode>();
   }
 
   public void SetModel(MapNodeModel theModel) {
