@@ -772,7 +772,7 @@ public class Map
     public void CreateMap()
     {
         mapModel = MapModel.Create();
-        mapArray = new int[16,7];
+        mapArray = new int[mapRow, mapCol];
         nodeArray = new MapNodeModel[mapRow, mapCol];
         mapArray[mapRow-1, 3] = 1;
         List<int> randList = new List<int>();

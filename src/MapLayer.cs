@@ -113,7 +113,7 @@ public class MapLayer : BaseLayer
 			}
 			if (nodeModel.row == ConfigData.mapRow - 2) {
 				if (nodeModel.col >= 2 || nodeModel.col <= 5) {
-					MapNodeModel bossModel = Game.map.nodeArray [15, 3];
+					MapNodeModel bossModel = Game.map.nodeArray [ConfigData.mapRow - 1, 3];
 					DrawLine (nodeModel, bossModel);
 				}
 			} else if (nodeModel.row < ConfigData.mapRow - 2) {
